@@ -5,11 +5,9 @@ using System.Drawing;
 using Hyperion.Apps.EmeterV2Suite.Properties;
 
 using ZedGraph;
-using Hyperion.Database;
 using Hyperion.Updates;
 using Hyperion.UI.Graphing;
 using Hyperion.IO.Serial.RDU;
-using Hyperion.IO.Serial.RDU.Calibration;
 
 namespace Hyperion.Apps.EmeterV2Suite {
     public partial class EmeterV2SuiteDlg : System.Windows.Forms.Form {
@@ -223,49 +221,49 @@ namespace Hyperion.Apps.EmeterV2Suite {
 
                     switch (conf.YAxes[i].ValueGroup) {
                         case ValueGroup.NotUsed:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_NotUsed_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_NotUsed_Caption;
                             break;
                         case ValueGroup.Voltage:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_Voltage_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_Voltage_Caption;
                             break;
                         case ValueGroup.Current:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_Current_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_Current_Caption;
                             break;
                         case ValueGroup.Timer:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_Timer_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_Timer_Caption;
                             break;
                         case ValueGroup.ChargeIn:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_ChargeIn_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_ChargeIn_Caption;
                             break;
                         case ValueGroup.ChargeOut:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_ChargeOut_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_ChargeOut_Caption;
                             break;
                         case ValueGroup.Effect:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_Effect_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_Effect_Caption;
                             break;
                         case ValueGroup.RPM:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_RPM_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_RPM_Caption;
                             break;
                         case ValueGroup.Throttle:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_Throttle_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_Throttle_Caption;
                             break;
                         case ValueGroup.Altitude:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_Altitude_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_Altitude_Caption;
                             break;
                         case ValueGroup.TempAmbient:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_TempAmbient_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_TempAmbient_Caption;
                             break;
                         case ValueGroup.Temp1:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_Temp1_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_Temp1_Caption;
                             break;
                         case ValueGroup.Temp2:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_Temp2_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_Temp2_Caption;
                             break;
                         case ValueGroup.Temp3:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_Temp3_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_Temp3_Caption;
                             break;
                         case ValueGroup.SampleNumber:
-                            tempString = Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_SampleNumber_Caption;
+                            tempString = LocalizedStrings.Graphing_Axes_SampleNumber_Caption;
                             break;
                         case ValueGroup.Efficiency:
                             tempString = "Efficiency";
@@ -285,16 +283,16 @@ namespace Hyperion.Apps.EmeterV2Suite {
                 else
                     m_showMinMaxAvg = false;
             } catch (Exception) { //File not found or error in config
-                m_xAxis = new AxisSelection(Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_Timer_Caption, ValueGroup.Timer);
+                m_xAxis = new AxisSelection(LocalizedStrings.Graphing_Axes_Timer_Caption, ValueGroup.Timer);
                 m_yAxes = new List<AxisSelection>();
-                m_yAxes.Add(new AxisSelection(Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_Current_Caption, ValueGroup.Current, Color.Black, SymbolType.None));
-                m_yAxes.Add(new AxisSelection(Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_NotUsed_Caption, ValueGroup.NotUsed, Color.Red, SymbolType.None));
-                m_yAxes.Add(new AxisSelection(Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_NotUsed_Caption, ValueGroup.NotUsed, Color.Blue, SymbolType.None));
-                m_yAxes.Add(new AxisSelection(Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_NotUsed_Caption, ValueGroup.NotUsed, Color.Green, SymbolType.None));
-                m_yAxes.Add(new AxisSelection(Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_Voltage_Caption, ValueGroup.Voltage, Color.Orange, SymbolType.None));
-                m_yAxes.Add(new AxisSelection(Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_NotUsed_Caption, ValueGroup.NotUsed, Color.Purple, SymbolType.None));
-                m_yAxes.Add(new AxisSelection(Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_NotUsed_Caption, ValueGroup.NotUsed, Color.Turquoise, SymbolType.None));
-                m_yAxes.Add(new AxisSelection(Hyperion.UI.Graphing.LocalizedStrings.Graphing_Axes_NotUsed_Caption, ValueGroup.NotUsed, Color.Gray, SymbolType.None));
+                m_yAxes.Add(new AxisSelection(LocalizedStrings.Graphing_Axes_Current_Caption, ValueGroup.Current, Color.Black, SymbolType.None));
+                m_yAxes.Add(new AxisSelection(LocalizedStrings.Graphing_Axes_NotUsed_Caption, ValueGroup.NotUsed, Color.Red, SymbolType.None));
+                m_yAxes.Add(new AxisSelection(LocalizedStrings.Graphing_Axes_NotUsed_Caption, ValueGroup.NotUsed, Color.Blue, SymbolType.None));
+                m_yAxes.Add(new AxisSelection(LocalizedStrings.Graphing_Axes_NotUsed_Caption, ValueGroup.NotUsed, Color.Green, SymbolType.None));
+                m_yAxes.Add(new AxisSelection(LocalizedStrings.Graphing_Axes_Voltage_Caption, ValueGroup.Voltage, Color.Orange, SymbolType.None));
+                m_yAxes.Add(new AxisSelection(LocalizedStrings.Graphing_Axes_NotUsed_Caption, ValueGroup.NotUsed, Color.Purple, SymbolType.None));
+                m_yAxes.Add(new AxisSelection(LocalizedStrings.Graphing_Axes_NotUsed_Caption, ValueGroup.NotUsed, Color.Turquoise, SymbolType.None));
+                m_yAxes.Add(new AxisSelection(LocalizedStrings.Graphing_Axes_NotUsed_Caption, ValueGroup.NotUsed, Color.Gray, SymbolType.None));
                 m_showMinMaxAvg = true;
             }
 

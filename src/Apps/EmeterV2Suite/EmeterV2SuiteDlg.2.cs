@@ -1,5 +1,4 @@
 using Hyperion.IO.Serial.RDU;
-using Hyperion.UI.Charting;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -11,6 +10,12 @@ namespace Hyperion.Apps.EmeterV2Suite
 {
     public partial class EmeterV2SuiteDlg : Form
     {
+        private delegate void UpdateLiveInterfaceCallback(DataSample data);
+        private delegate void ToggleSerialFeaturesCallback();
+        private delegate void AddSessionCallback(string name);
+        private delegate void AddStoredSessionCallback(LoggingSession session);
+        private delegate void UpdateConnectionStatusCallback(bool connected, string comment);
+
         private void UpdateLiveInterface(DataSample data)
         {
             // Samples arrive on the serial worker thread; controls may only be touched on the UI
@@ -230,7 +235,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                       data.ChargeIn.ToString(),
                       data.ChargeOut.ToString(),
                       data.RPM.ToString(),
-                      string.Format("{00:00:00}", new TimeSpan(0,0,(int)Math.Round(data.Timer))),
+                      string.Format("{0}", new TimeSpan(0,0,(int)Math.Round(data.Timer))),
                       data.Altitude.ToString(),
                       data.ThrottlePW.ToString(),
                       data.TempAmbient.ToString(),
@@ -290,7 +295,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                       data.ChargeIn.ToString(),
                       data.ChargeOut.ToString(),
                       data.RPM.ToString(),
-                      string.Format("{00:00:00}", new TimeSpan(0,0,(int)Math.Round(data.Timer))),
+                      string.Format("{0}", new TimeSpan(0,0,(int)Math.Round(data.Timer))),
                       data.Altitude.ToString(),
                       data.ThrottlePW.ToString(),
                       data.TempAmbient.ToString(),

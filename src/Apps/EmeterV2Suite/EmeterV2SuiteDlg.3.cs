@@ -12,8 +12,6 @@ using ZedGraph;
 using Hyperion.IO.Serial.RDU;
 using Hyperion.myRegistry;
 using Hyperion.UI.Graphing;
-using Hyperion.UI.Common;
-using Hyperion.UI.Maths;
 using System.Threading;
 using System.Diagnostics;
 using Hyperion.UI.Units;
@@ -159,7 +157,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                                         s.ChargeIn.ToString(),
                                         s.ChargeOut.ToString(),
                                         s.RPM.ToString(),
-                                        string.Format("{00:00:00}", new TimeSpan(0, 0, (int)Math.Round(s.Timer))),
+                                        string.Format("{0}", new TimeSpan(0, 0, (int)Math.Round(s.Timer))),
                                         s.Altitude.ToString(),
                                         s.ThrottlePW.ToString(),
                                         s.TempAmbient.ToString(),
@@ -246,7 +244,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                                         s.ChargeIn.ToString(),
                                         s.ChargeOut.ToString(),
                                         s.RPM.ToString(),
-                                        string.Format("{00:00:00}", new TimeSpan(0, 0, (int)Math.Round(s.Timer))),
+                                        string.Format("{0}", new TimeSpan(0, 0, (int)Math.Round(s.Timer))),
                                         s.Altitude.ToString(),
                                         s.ThrottlePW.ToString(),
                                         s.TempAmbient.ToString(),

@@ -11,7 +11,6 @@ using ZedGraph;
 using Hyperion.IO.Serial.RDU;
 using Hyperion.UI.Graphing;
 using Hyperion.UI.Units;
-using Hyperion.UI.Controls;
 using Hyperion.Updates;
 using System.Diagnostics;
 
@@ -477,6 +476,30 @@ namespace Hyperion.Apps.EmeterV2Suite
 			_LineObj.Location.CoordinateFrame = CoordType.PaneFraction;
 
 			return _LineObj;
+		}
+
+		private bool zgcMainGraph_MouseMoveEvent(ZedGraphControl sender, MouseEventArgs e)
+		{
+			this._Point = e.Location;
+			if (this._CrosshairCursor)
+			{
+				drawGraphWithCrossHair();
+				double x, x2;
+				double[] y, y2;
+				GraphPane pane = zgcMainGraph.GraphPane;
+				pane.ReverseTransform(new PointF(e.X, e.Y), out x, out x2, out y, out y2);
+				String text = pane.XAxis.Title.Text + ": " + x.ToString("0.00");
+				for (int i = 0; i < y.Length; i++)
+				{
+					if (pane.YAxisList[i].IsVisible)
+					{
+						text += Environment.NewLine + pane.YAxisList[i].Title.Text + ": " + y[i].ToString("0.00");
+					}
+				}
+				lbHoverOver.Text = text;
+			}
+			// false lets ZedGraph go on with its own mouse handling
+			return false;
 		}
 
 		private void drawTitle()

@@ -415,7 +415,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                         m_loggingSessions[index].Samples[i].Timer = m_loggingSessions[index].Samples[i].Timer - oldZero;
                         // The table shows the timer rounded to whole seconds. A negative timer
                         // produces a negative TimeSpan.
-                        lvLog.Items[i].SubItems[5].Text = String.Format("{00:00:00}", new TimeSpan(0, 0, (Int32)Math.Round(m_loggingSessions[index].Samples[i].Timer)));
+                        lvLog.Items[i].SubItems[5].Text = String.Format("{0}", new TimeSpan(0, 0, (Int32)Math.Round(m_loggingSessions[index].Samples[i].Timer)));
                     }
                     lvLog.EndUpdate();
                     m_loggingSessions[index].isDirty = true;
@@ -738,7 +738,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                     {
                         // The offset is added to every sample, so repeated shifts add up.
                         m_loggingSessions[index].Samples[i].Timer = m_loggingSessions[index].Samples[i].Timer + offsetTime;
-                        lvLog.Items[i].SubItems[5].Text = String.Format("{00:00:00}", new TimeSpan(0, 0, (Int32)Math.Round(m_loggingSessions[index].Samples[i].Timer)));
+                        lvLog.Items[i].SubItems[5].Text = String.Format("{0}", new TimeSpan(0, 0, (Int32)Math.Round(m_loggingSessions[index].Samples[i].Timer)));
                     }
                     lvLog.EndUpdate();
                     m_loggingSessions[index].isDirty = true;

@@ -7,8 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Hyperion.IO.Serial.RDU;
 using Hyperion.UI.Graphing;
-using Hyperion.UI.Table;
-using SessionDetail;
 using ZedGraph;
 
 

@@ -17,6 +17,8 @@ namespace Hyperion.IO.Serial.RDU
 		{
 			/// <summary>Hyperion file format</summary>
 			Hyperion,
+			/// <summary>Another name of the Hyperion file format</summary>
+			RDU2 = Hyperion,
 			/// <summary>Eagle Tree file format</summary>
 			EagleTree,			
 			/// <summary>Castle Creations CSV file format</summary>

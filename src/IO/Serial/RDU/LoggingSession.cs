@@ -433,7 +433,7 @@ namespace Hyperion.IO.Serial.RDU
                     writer.Write(String.Format(CultureInfo.CreateSpecificCulture("en-US").NumberFormat, "{0:00000},", m_samples[i].AltitudeSI));
                     // The timer is truncated to whole seconds here, so the sub-second offsets from
                     // InterpolateTimestamps are lost on save.
-                    writer.Write(String.Format(CultureInfo.CreateSpecificCulture("en-US").NumberFormat, "{0:00:00:00},", new TimeSpan(0, 0, (int)Math.Floor(m_samples[i].Timer))));
+                    writer.Write(String.Format(CultureInfo.CreateSpecificCulture("en-US").NumberFormat, "{0},", new TimeSpan(0, 0, (int)Math.Floor(m_samples[i].Timer))));
                     writer.Write(String.Format(CultureInfo.CreateSpecificCulture("en-US").NumberFormat, "{0:000.0},", m_samples[i].TempAmbientSI));
                     writer.Write(String.Format(CultureInfo.CreateSpecificCulture("en-US").NumberFormat, "{0:000.0},", m_samples[i].Temp1SI));
                     writer.Write(String.Format(CultureInfo.CreateSpecificCulture("en-US").NumberFormat, "{0:000.0},", m_samples[i].Temp2SI));
@@ -496,7 +496,7 @@ namespace Hyperion.IO.Serial.RDU
                         writer.Write("\r\n");
                         for (int i = 0; i < m_samples.Count; i++)
                         {
-                            writer.Write(String.Format(CultureInfo.CreateSpecificCulture("en-US").NumberFormat, "{0:00:00:00};", new TimeSpan(0, 0, (int)Math.Floor(m_samples[i].Timer))));
+                            writer.Write(String.Format(CultureInfo.CreateSpecificCulture("en-US").NumberFormat, "{0};", new TimeSpan(0, 0, (int)Math.Floor(m_samples[i].Timer))));
                             writer.Write(String.Format(CultureInfo.CreateSpecificCulture("en-US").NumberFormat, "{0:00.00};", m_samples[i].Voltage));
                             writer.Write(String.Format(CultureInfo.CreateSpecificCulture("en-US").NumberFormat, "{0:000.0};", m_samples[i].Current));
                             writer.Write(String.Format(CultureInfo.CreateSpecificCulture("en-US").NumberFormat, "{0:00000};", m_samples[i].RPM));

@@ -1,0 +1,8 @@
+namespace Hyperion.IO.Serial.RDU
+{
+    public enum SampleType
+    {
+        RegularSample,
+        LiveSample
+    }
+}

@@ -1,0 +1,9 @@
+namespace Hyperion.IO.Serial.RDU
+{
+    public enum StartMode : byte
+    {
+        Manual,
+        Amperage,
+        Time
+    }
+}

@@ -1,0 +1,9 @@
+namespace Hyperion.UI.Units
+{
+    public enum Lengths
+    {
+        Meters,
+        Feet,
+        Yards
+    }
+}

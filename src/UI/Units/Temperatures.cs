@@ -1,0 +1,9 @@
+namespace Hyperion.UI.Units
+{
+    public enum Temperatures
+    {
+        Celcius,
+        Fahrenheit,
+        Kelvin
+    }
+}

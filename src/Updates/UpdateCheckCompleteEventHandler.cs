@@ -1,0 +1,4 @@
+namespace Hyperion.Updates
+{
+    public delegate void UpdateCheckCompleteEventHandler(object sender, UpdateCheckCompletedEventArgs e);
+}
