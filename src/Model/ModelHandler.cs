@@ -10,7 +10,7 @@ namespace Hyperion.Model
         string m_MyPath; // MyPath is unique for every user
         public ModelHandler()
         {
-            m_MyPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Hyperion";
+            m_MyPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Hyperion");
             if (Directory.Exists((m_MyPath)) == false)
                 Directory.CreateDirectory((m_MyPath));
         }
@@ -23,7 +23,7 @@ namespace Hyperion.Model
                 try
                 {
                     mObject.tagID = Guid.NewGuid().ToString();
-                    myModelFileStream = new FileStream(m_MyPath + @"\" + mObject.tagID + ".hpm", FileMode.Create);
+                    myModelFileStream = new FileStream(Path.Combine(m_MyPath, mObject.tagID + ".hpm"), FileMode.Create);
                     int dataToWrite = 0;
                     Byte[] myByteArray = ObjectToByteArray(mObject);
                     dataToWrite = myByteArray.Length;
@@ -39,7 +39,7 @@ namespace Hyperion.Model
             }
             else
             {
-                myModelFileStream = new FileStream(m_MyPath + @"\" + mObject.tagID + ".hpm", FileMode.OpenOrCreate, FileAccess.Write);
+                myModelFileStream = new FileStream(Path.Combine(m_MyPath, mObject.tagID + ".hpm"), FileMode.OpenOrCreate, FileAccess.Write);
                 int dataToWrite = 0;
                 Byte[] myByteArray = ObjectToByteArray(mObject);
                 dataToWrite = myByteArray.Length;
@@ -67,7 +67,7 @@ namespace Hyperion.Model
         public ModelItem LoadModel(string modelNumber)
         {
             ModelItem mObject = new ModelItem();
-            Byte[] myByteArray = File.ReadAllBytes(m_MyPath + @"\" + modelNumber + ".hpm");
+            Byte[] myByteArray = File.ReadAllBytes(Path.Combine(m_MyPath, modelNumber + ".hpm"));
             mObject = (ModelItem) ByteArrayToObject(myByteArray);
             return mObject;
         }
@@ -81,7 +81,7 @@ namespace Hyperion.Model
 
         public ModelItem[] LoadAllModels()
         {
-            string[] myFilePaths = Directory.GetFiles(m_MyPath + @"\", "*.hpm");
+            string[] myFilePaths = Directory.GetFiles(m_MyPath, "*.hpm");
             ModelItem[] myModelItems = new ModelItem[myFilePaths.Length];
             for (int i = 0; i < myFilePaths.Length; i++)
             {
@@ -93,7 +93,7 @@ namespace Hyperion.Model
 
         public bool RemoveModel(ModelItem mItem)
         {
-            string[] myFilePaths = Directory.GetFiles(m_MyPath + @"\", "*.hpm");
+            string[] myFilePaths = Directory.GetFiles(m_MyPath, "*.hpm");
             for (int i = 0; i < myFilePaths.Length; i++)
             {
                 Byte[] myByteArray = File.ReadAllBytes(myFilePaths[i]);

@@ -793,8 +793,7 @@ namespace Hyperion.IO.Serial.RDU
 			if (m_SerialPort.IsOpen)
 				m_SerialPort.Close();
 			// The pause after Close avoids the .NET serial-port fault described in Close(). The
-			// new port does not get the ReadTimeout or the DataReceived handler that the
-			// constructor sets.
+			// new port gets the ReadTimeout and the DataReceived handler that the constructor sets.
 			System.Threading.Thread.Sleep(1000);
 			m_SerialPort.Dispose();
 			m_SerialPort = new SerialPort();
@@ -803,6 +802,8 @@ namespace Hyperion.IO.Serial.RDU
 			m_SerialPort.Parity = Parity.None;
 			m_SerialPort.DataBits = 8;
 			m_SerialPort.StopBits = StopBits.One;
+			m_SerialPort.ReadTimeout = 2000;
+			m_SerialPort.DataReceived += new SerialDataReceivedEventHandler(m_SerialPort_DataAvailable);
 			try
 			{
 				m_SerialPort.Open();

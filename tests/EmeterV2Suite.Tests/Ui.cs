@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Hyperion.Tests
+{
+    /// <summary>
+    /// Drives the program as a user would: calls its private handlers and answers the modal windows
+    /// (message boxes, file dialogs, the program's own dialogs) that they open, in order.
+    /// </summary>
+    static class Ui
+    {
+        private const BindingFlags ALL = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        private static readonly Queue<Func<Form, bool>> m_answers = new Queue<Func<Form, bool>>();
+        private static readonly List<string> m_messages = new List<string>();
+        private static readonly HashSet<Form> m_answered = new HashSet<Form>();
+        private static Timer m_timer;
+
+        /// <summary>Texts of the message boxes shown since the last Answer.</summary>
+        public static List<string> Messages { get { return m_messages; } }
+
+        public static T Get<T>(object o, string name)
+        {
+            Type t = o as Type ?? o.GetType();
+            for (; t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, ALL);
+                if (f != null) return (T)f.GetValue(o is Type ? null : o);
+                PropertyInfo p = t.GetProperty(name, ALL);
+                if (p != null) return (T)p.GetValue(o is Type ? null : o);
+            }
+            throw new MissingMemberException(o.ToString(), name);
+        }
+
+        public static void Set(object o, string name, object value)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, ALL);
+                if (f != null) { f.SetValue(o, value); return; }
+            }
+            throw new MissingMemberException(o.ToString(), name);
+        }
+
+        /// <summary>Calls a handler (or any method) by name; the arguments pick the overload.</summary>
+        public static object Call(object o, string name, params object[] args)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(ALL))
+                    if (m.Name == name && m.GetParameters().Length == args.Length)
+                    {
+                        try { return m.Invoke(o, args); }
+                        catch (TargetInvocationException e) { throw e.InnerException; }
+                    }
+            throw new MissingMethodException(o.GetType().Name, name);
+        }
+
+        /// <summary>Queues the answers to the modal windows the next steps open.</summary>
+        public static void Answer(params Func<Form, bool>[] answers)
+        {
+            m_messages.Clear();
+            foreach (Func<Form, bool> a in answers) m_answers.Enqueue(a);
+            if (m_timer == null)
+            {
+                m_timer = new Timer();
+                m_timer.Interval = 50;
+                m_timer.Tick += delegate { Tick(); };
+                m_timer.Start();
+            }
+        }
+
+        /// <summary>Fails when an answer was queued but its window never came.</summary>
+        public static void Done()
+        {
+            int left = m_answers.Count;
+            m_answers.Clear();
+            if (left > 0) throw new InvalidOperationException(left + " window(s) expected but not shown; messages: " + string.Join(" | ", m_messages));
+        }
+
+        private static void Tick()
+        {
+            foreach (Form f in new List<Form>(OpenForms()))
+            {
+                if (!f.Visible || !f.Modal || m_answered.Contains(f)) continue;
+                m_answered.Add(f);
+                if (f.GetType().Name == "MessageBoxForm") m_messages.Add(Get<string>(f, "msgbox_text"));
+                if (m_answers.Count == 0)
+                {
+                    m_messages.Add("unexpected window: " + f.Text);
+                    f.DialogResult = DialogResult.Cancel;
+                    continue;
+                }
+                m_answers.Dequeue()(f);
+            }
+        }
+
+        private static IEnumerable<Form> OpenForms()
+        {
+            foreach (Form f in Application.OpenForms) yield return f;
+        }
+
+        /// <summary>Pumps the message loop until the condition holds or the time is up.</summary>
+        public static bool Wait(Func<bool> condition, int ms = 5000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (!condition())
+            {
+                if (DateTime.Now > end) return false;
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        #region Answers
+        /// <summary>Closes a message box (or any dialog) with the given result.</summary>
+        public static Func<Form, bool> Press(DialogResult result)
+        {
+            return f => { f.DialogResult = result; return true; };
+        }
+
+        /// <summary>Types file names into a file dialog and presses its open/save button.</summary>
+        public static Func<Form, bool> Files(params string[] paths)
+        {
+            return f =>
+            {
+                object dialog = Get<object>(f, "owner");
+                Get<ComboBox>(dialog, "fileNameComboBox").Text = paths.Length == 1 ? paths[0] : "\"" + string.Join("\" \"", paths) + "\"";
+                Get<Button>(dialog, "openSaveButton").PerformClick();
+                return true;
+            };
+        }
+
+        /// <summary>Lets a test work a dialog of the program (set its controls, press its buttons).</summary>
+        public static Func<Form, bool> With<T>(Action<T> work) where T : Form
+        {
+            return f => { work((T)f); return true; };
+        }
+
+        public static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in All(c)) yield return d;
+            }
+        }
+
+        #endregion
+
+        /// <summary>A new empty folder under the temp folder.</summary>
+        public static string TempDir()
+        {
+            string d = Path.Combine(Path.GetTempPath(), "emeter-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(d);
+            return d;
+        }
+    }
+}
