@@ -43,7 +43,7 @@ namespace Hyperion.Tests
             timer.Dispose();
 
             Assert.Null(missing);
-            Assert.Empty(Ui.Messages);
+            Assert.True(Ui.Messages.Count == 0, string.Join(" | ", Ui.Messages));
         }
     }
 }

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
+using Hyperion.Apps.EmeterV2Suite;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -126,9 +129,16 @@ namespace Hyperion.Tests
         /// <summary>Types file names into a file dialog and presses its open/save button.</summary>
         public static Func<Form, bool> Files(params string[] paths)
         {
+            return Files(1, paths);
+        }
+
+        /// <summary>As Files, with the file type list set to the given (1-based) filter first.</summary>
+        public static Func<Form, bool> Files(int filter, params string[] paths)
+        {
             return f =>
             {
                 object dialog = Get<object>(f, "owner");
+                Get<ComboBox>(dialog, "fileTypeComboBox").SelectedIndex = filter - 1;
                 Get<ComboBox>(dialog, "fileNameComboBox").Text = paths.Length == 1 ? paths[0] : "\"" + string.Join("\" \"", paths) + "\"";
                 Get<Button>(dialog, "openSaveButton").PerformClick();
                 return true;
@@ -151,6 +161,47 @@ namespace Hyperion.Tests
         }
 
         #endregion
+
+        /// <summary>Creates and shows the main window as Program does, and lets it load.</summary>
+        public static EmeterV2SuiteDlg MainWindow()
+        {
+            EmeterV2SuiteDlg dlg = new EmeterV2SuiteDlg();
+            dlg.Show();
+            Application.DoEvents();
+            return dlg;
+        }
+
+        /// <summary>Closes a window without the unsaved-changes prompt getting in the way.</summary>
+        public static void Close(Form dlg)
+        {
+            Answer(Press(DialogResult.No), Press(DialogResult.No), Press(DialogResult.No));
+            // Closing a shown window disposes it.
+            dlg.Close();
+            m_answers.Clear();
+        }
+
+        /// <summary>
+        /// Writes a native .log as SaveSessionToFile does: a header, then per row volts, amps, rpm,
+        /// mAh out, mAh in, altitude, seconds (written hh:mm:ss), ambient, temp 1-3, throttle.
+        /// </summary>
+        public static string WriteLog(string path, params double[][] rows)
+        {
+            StringBuilder b = new StringBuilder("Volts,Amps ,RPM  ,MaOut,MaIn ,Alt  ,hh:mm:ss,TempA,Temp1,Temp2,Temp3,Throt,Ef,Thrus,Exp\r\n");
+            foreach (double[] r in rows)
+                b.AppendFormat(CultureInfo.InvariantCulture, "{0:00.00},{1:000.0},{2:00000},{3:00000},{4:00000},{5:00000},{6},{7:000.0},{8:000.0},{9:000.0},{10:000.0},{11:00000},00,00000,000\r\n",
+                    r[0], r[1], r[2], r[3], r[4], r[5], TimeSpan.FromSeconds(r[6]), r[7], r[8], r[9], r[10], r[11]);
+            File.WriteAllText(path, b.ToString());
+            return path;
+        }
+
+        /// <summary>A log of n rows, one a second, with values that grow with the row.</summary>
+        public static string WriteLog(string path, int n)
+        {
+            double[][] rows = new double[n][];
+            for (int i = 0; i < n; i++)
+                rows[i] = new double[] { 11 + i * 0.1, 20 + i, 10000 + 100 * i, 10 * i, 0, 5 * i, i, 20, 30 + i, 31, 32, 1500 };
+            return WriteLog(path, rows);
+        }
 
         /// <summary>A new empty folder under the temp folder.</summary>
         public static string TempDir()
