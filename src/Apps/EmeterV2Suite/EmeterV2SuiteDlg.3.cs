@@ -295,6 +295,9 @@ namespace Hyperion.Apps.EmeterV2Suite
                 {
                     if (m_loggingSessions[i].ID == (int)tscbSessions.ComboBox.SelectedValue)
                     {
+                        // Picking a session writes its own name back here, which is no change.
+                        if (m_loggingSessions[i].SessionName != SessionName)
+                            m_loggingSessions[i].isDirty = true;
                         m_loggingSessions[i].SessionName = SessionName as string;
                         break;
                     }
@@ -318,6 +321,9 @@ namespace Hyperion.Apps.EmeterV2Suite
                 {
                     if (m_loggingSessions[i].ID == (int)tscbSessions.ComboBox.SelectedValue)
                     {
+                        // A session without a comment is shown as an empty box.
+                        if ((m_loggingSessions[i].SessionComment ?? "") != SessionComment)
+                            m_loggingSessions[i].isDirty = true;
                         m_loggingSessions[i].SessionComment = SessionComment as string;
                         break;
                     }
@@ -432,7 +438,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                     {
                         for (int i = 0; i < ports.Length; i++)
                         {
-                            tsddPortSelection.DropDownItems[i + 2].Image = (Image)null;
+                            tsddPortSelection.DropDownItems[i + 4].Image = (Image)null;
                         }
                     }
                     tsddPortSelection.DropDownItems[0].Image = Properties.Resources.green_dot;
@@ -458,12 +464,12 @@ namespace Hyperion.Apps.EmeterV2Suite
                             {
                                 if (m_comPort == ports[i])
                                 {
-                                    tsddPortSelection.DropDownItems[i + 2].Image = Properties.Resources.green_dot;
+                                    tsddPortSelection.DropDownItems[i + 4].Image = Properties.Resources.green_dot;
                                     tsddPortSelection.Text = ports[i];
                                 }
                                 else
                                 {
-                                    tsddPortSelection.DropDownItems[i + 2].Image = (Image)null;
+                                    tsddPortSelection.DropDownItems[i + 4].Image = (Image)null;
                                 }
                             }
                         }

@@ -167,6 +167,11 @@ namespace Hyperion.Apps.EmeterV2Suite {
                         LoggingSession newLoggingSession = new LoggingSession( fileNames[i].Trim(), DataSample.FileFormat.Hyperion, ( Prop )toolStripComboProp.SelectedItem );
                         AddStoredSession( newLoggingSession );
 
+                        // As in the open handler, the first session is shown in the table.
+                        if( tscbSessions.Items.Count == 1 ) {
+                            cbSessions_SelectedIndexChanged( tscbSessions.ComboBox, EventArgs.Empty );
+                        }
+
                         // Update main graphs with values
                         updateMainGraph();
                         applyMainGraphSettings();

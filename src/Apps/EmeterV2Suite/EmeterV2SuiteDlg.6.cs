@@ -281,10 +281,11 @@ namespace Hyperion.Apps.EmeterV2Suite
 
 				lvLog.BeginUpdate();
 				// Removing samples by ListView index relies on the list and Samples staying in
-				// step: each item.Remove() shifts the later indexes in both by one.
+				// step: each item.Remove() shifts the later indexes in both by one. The index is
+				// looked up in the list, since Mono leaves item.Index stale inside BeginUpdate.
 				foreach (ListViewItem item in lvLog.SelectedItems)
 				{
-					m_loggingSessions[sessionIndex].Samples.RemoveAt(item.Index);
+					m_loggingSessions[sessionIndex].Samples.RemoveAt(lvLog.Items.IndexOf(item));
 					item.Remove();
 				}
 				// Marks the session as unsaved so that drawTitle enables the Save button.

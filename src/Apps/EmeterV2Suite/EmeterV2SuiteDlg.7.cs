@@ -645,7 +645,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                     TableViewContextMenu.Items.Add(convertFromKelvinToCelciusToolStripMenuItem);
                     TableViewContextMenu.Items.Add(convertFromFeetToMetersToolStripMenuItem);
                     TableViewContextMenu.Items.Add(convertFromYardsToMetersToolStripMenuItem);
-                    TableViewContextMenu.Show(this, e.Location, ToolStripDropDownDirection.Default);
+                    TableViewContextMenu.Show(lvLog, e.Location, ToolStripDropDownDirection.Default);
                 }
                 else
                 {
@@ -660,7 +660,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                     catch (Exception)
                     {
                     }
-                    TableViewContextMenu.Show(this, e.Location, ToolStripDropDownDirection.Default);
+                    TableViewContextMenu.Show(lvLog, e.Location, ToolStripDropDownDirection.Default);
                 }
             }
         }

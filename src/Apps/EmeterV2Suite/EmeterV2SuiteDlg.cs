@@ -28,6 +28,8 @@ namespace Hyperion.Apps.EmeterV2Suite
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            // Mono's Application.Exit closes the form, which disposes it, then disposes it again.
+            if (IsDisposed) return;
             //Saves Windows Size in the Registry
             _settings.SetValue("WindowSizeHeight", Height.ToString());
             // Both dimensions are saved here, before any control or the base form is disposed,
