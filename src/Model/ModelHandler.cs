@@ -15,7 +15,7 @@ namespace Hyperion.Model
                 Directory.CreateDirectory((m_MyPath));
         }
 
-        public bool SaveModel(ModelItem mObject, string modelNumber)
+        public bool SaveModel(ref ModelItem mObject, string modelNumber)
         {
             FileStream myModelFileStream;
             if (modelNumber == null)

@@ -385,7 +385,7 @@ namespace Hyperion.Apps.EmeterV2Suite
 			mObject.poleCount = Convert.ToInt32(numPoleCount.Value);
 			mObject.gearRatio = numGearRatio.Value;
 			ModelHandler mh = new ModelHandler();
-			mh.SaveModel(mObject, mObject.tagID);
+			mh.SaveModel(ref mObject, mObject.tagID);
 			
 			LoadModels();
 			cmdSave.Enabled = false;
