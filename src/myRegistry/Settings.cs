@@ -48,8 +48,7 @@ namespace Hyperion.myRegistry
       newConf.ShowMinMaxAvg.Value = key.GetValue("ShowMinMaxAvg").ToString();
 
       subKey2 = key.OpenSubKey("XAxis");
-      // Each subkey name becomes the axis Name. Axis order follows the registry's enumeration, not
-      // the order they were written.
+      // Each subkey name becomes the axis Name.
       foreach (string name in subKey2.GetSubKeyNames())
       {
         GraphAxisConf newGraphAxisConf = new GraphAxisConf();
@@ -74,7 +73,10 @@ namespace Hyperion.myRegistry
       subKey2.Close();
 
       subKey1 = key.OpenSubKey("YAxis");
-      foreach (string name in subKey1.GetSubKeyNames())
+      // Sorted by name (yAxis0 to yAxis7): the registry may list subkeys in any order.
+      string[] names = subKey1.GetSubKeyNames();
+      System.Array.Sort(names);
+      foreach (string name in names)
       {
         GraphAxisConf newGraphAxisConf = new GraphAxisConf();
         subKey = subKey1.OpenSubKey(name);

@@ -276,7 +276,7 @@ namespace Hyperion.Apps.EmeterV2Suite {
                             tempString = "";
                             break;
                     }
-                    m_yAxes.Add(new AxisSelection(tempString, conf.YAxes[i].ValueGroup, conf.YAxes[i].Color, conf.YAxes[i].Symbol));
+                    m_yAxes.Add(new AxisSelection(tempString, conf.YAxes[i].ValueGroup, conf.YAxes[i].Color, conf.YAxes[i].Symbol, conf.YAxes[i].AutoScale, Convert.ToInt32(conf.YAxes[i].ScaleMin), Convert.ToInt32(conf.YAxes[i].ScaleMax)));
                 }
                 if (conf.ShowMinMaxAvg.Value == "true")
                     m_showMinMaxAvg = true;

@@ -298,7 +298,8 @@ namespace Hyperion.Apps.EmeterV2Suite
 		{
 			GraphSettingsDlg gsd = new GraphSettingsDlg();
 			gsd.XAxis=m_xAxis;
-			gsd.YAxisList=m_yAxes;
+			// A copy, so that a save stopped by a bad number and then cancelled leaves the axes alone.
+			gsd.YAxisList=new System.Collections.Generic.List<Hyperion.UI.Graphing.AxisSelection>(m_yAxes);
 			gsd.ShowMinMaxAvg = m_showMinMaxAvg;
 
 			if (gsd.ShowDialog() == DialogResult.OK)

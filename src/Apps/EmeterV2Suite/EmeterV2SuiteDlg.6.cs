@@ -489,7 +489,8 @@ namespace Hyperion.Apps.EmeterV2Suite
 				double[] y, y2;
 				GraphPane pane = zgcMainGraph.GraphPane;
 				pane.ReverseTransform(new PointF(e.X, e.Y), out x, out x2, out y, out y2);
-				String text = pane.XAxis.Title.Text + ": " + x.ToString("0.00");
+				// A time axis holds fractional days, so it is shown as a time of day.
+				String text = pane.XAxis.Title.Text + ": " + (pane.XAxis.Scale.IsDate ? XDate.ToString(x, pane.XAxis.Scale.Format) : x.ToString("0.00"));
 				for (int i = 0; i < y.Length; i++)
 				{
 					if (pane.YAxisList[i].IsVisible)
@@ -497,10 +498,21 @@ namespace Hyperion.Apps.EmeterV2Suite
 						text += Environment.NewLine + pane.YAxisList[i].Title.Text + ": " + y[i].ToString("0.00");
 					}
 				}
+				for (int i = 0; i < y2.Length; i++)
+				{
+					if (pane.Y2AxisList[i].IsVisible)
+					{
+						text += Environment.NewLine + pane.Y2AxisList[i].Title.Text + ": " + y2[i].ToString("0.00");
+					}
+				}
 				lbHoverOver.Text = text;
+				// The label grows with its text, so it is put back inside the page's right edge.
+				tpGraph_SizeChanged(tpGraph, EventArgs.Empty);
 			}
-			// false lets ZedGraph go on with its own mouse handling
-			return false;
+			// A plain left drag is ZedGraph's zoom, whose rubber band calls gdi32, which Mono lacks;
+			// true skips that drawing and the zoom is still made on mouse up. Otherwise false lets
+			// ZedGraph go on with its own mouse handling.
+			return e.Button == MouseButtons.Left && Control.ModifierKeys == Keys.None;
 		}
 
 		private void drawTitle()

@@ -875,6 +875,8 @@ namespace Hyperion.Apps.EmeterV2Suite
 			this.lbHoverOver.BackColor = System.Drawing.SystemColors.ButtonHighlight;
 			this.lbHoverOver.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.lbHoverOver.Name = "lbHoverOver";
+			// Mono's text renderer drops the last line of a bordered auto-sized label.
+			this.lbHoverOver.UseCompatibleTextRendering = true;
 			// 
 			// lblXAxisScale
 			// 

@@ -64,8 +64,8 @@ namespace Hyperion.Apps.EmeterV2Suite
         }
 
         /// <summary>
-        /// The caller hands in its own list and reads the same list back after OK. Save writes into
-        /// it in place, so the caller's list is updated directly rather than replaced.
+        /// The caller hands in a copy of its list and reads the same list back after OK. Save writes
+        /// into it in place, so a save stopped by a bad number leaves the caller's own list alone.
         /// </summary>
         public List<AxisSelection> YAxisList
         {
