@@ -594,11 +594,12 @@ namespace Hyperion.Apps.EmeterV2Suite
                     portConnectionThread.Start();
                 }
             }
-            // save selected com port to assembly settings
+            // save selected com port to assembly settings; the name is kept as listed, since
+            // device paths such as /dev/ttyUSB0 are case-sensitive
             if (m_autoDetectPort)
                 _settings.SetValue("COMPort", "AUTO");
             else
-                _settings.SetValue("COMPort", m_comPort.Trim().ToUpper());
+                _settings.SetValue("COMPort", m_comPort.Trim());
             _settings.SetValue("AutoDetectPort", (m_autoDetectPort ? "true" : "false"));
         }
     }

@@ -30,6 +30,9 @@ namespace Hyperion.Apps.EmeterV2Suite
         {
             if (e.Found == true)
             {
+                // The port is taken first so SelectComPort only saves it: the reconnection it would
+                // start on a thread races with the cleanUp below.
+                m_comPort = e.Port;
                 SelectComPort(e.Port);
                 tsslMainStatus.Text = "Data unit found on " + e.Port;
 
@@ -564,9 +567,9 @@ namespace Hyperion.Apps.EmeterV2Suite
                 }
                 else
                 {
-                    // Fixed ports are saved trimmed and upper-cased, so a port entered as "com3 "
-                    // is stored as "COM3".
-                    _settings.SetValue("COMPort", m_comPort.Trim().ToUpper());
+                    // Fixed ports are saved trimmed and as listed, since device paths such as
+                    // /dev/ttyUSB0 are case-sensitive.
+                    _settings.SetValue("COMPort", m_comPort.Trim());
                 }
                 _settings.SetValue("AutoDetectPort", m_autoDetectPort == true ? "true" : "false");
                 _settings.SetValue("UILanguage", m_language.Trim());
