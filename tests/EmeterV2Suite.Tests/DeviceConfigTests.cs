@@ -22,13 +22,6 @@ namespace Hyperion.Tests
                 Ui.Get<NumericUpDown>(d, "numGearRatio").Value };
         }
 
-        /// <summary>As Ui.With, for work that opens further windows: it runs once the answer is
-        /// given, since the answers come from a timer that does not fire inside its own tick.</summary>
-        private static Func<Form, bool> Later<T>(Action<T> work) where T : Form
-        {
-            return Ui.With<T>(d => d.BeginInvoke((Action)(() => work(d))));
-        }
-
         private static int[] Positions(LCDConfigurationDlg d)
         {
             return Enumerable.Range(1, 8).Select(i => Ui.Get<ComboBox>(d, "cboLCD_Pos_" + i).SelectedIndex).ToArray();
@@ -89,7 +82,7 @@ namespace Hyperion.Tests
                 DeviceTests.Connected(dlg);
                 List<string> said = new List<string>();
                 int progress = -1;
-                Ui.Answer(Later<ConfigureRDUDlg>(d =>
+                Ui.Answer(Ui.With<ConfigureRDUDlg>(d =>
                 {
                     Label status = Ui.Get<Label>(d, "lblFirmwareStatus");
                     status.TextChanged += delegate { said.Add(status.Text); };
@@ -151,7 +144,7 @@ namespace Hyperion.Tests
         {
             DeviceTests.With(null, new[] { "COMPort", "COM1", "AutoDetectPort", "false" }, dlg =>
             {
-                Ui.Answer(Later<ConfigureRDUDlg>(d => Ui.Get<Button>(d, "cmdApply").PerformClick()), Ui.Press(DialogResult.OK));
+                Ui.Answer(Ui.With<ConfigureRDUDlg>(d => Ui.Get<Button>(d, "cmdApply").PerformClick()), Ui.Press(DialogResult.OK));
                 Ui.Call(dlg, "configureRDUToolStripMenuItem_Click", null, EventArgs.Empty);
                 Ui.Done();
                 Assert.Equal(new[] { LocalizedStrings.Config_Connection_MissingMessage }, Ui.Messages);

@@ -38,19 +38,10 @@ namespace Hyperion.Tests
             Assert.Empty(Ui.Messages);
         }
 
-        /// <summary>
-        /// Works a dialog of the program with the given steps, posted so that a message box they
-        /// open gets its answer.
-        /// </summary>
-        private static Func<Form, bool> Posted<T>(Action<T> work) where T : Form
-        {
-            return Ui.With<T>(d => d.BeginInvoke(work, d));
-        }
-
         /// <summary>Tools > setup new model, working the editor with the given steps.</summary>
         private static void Editor(EmeterV2SuiteDlg dlg, Action<ModelEditorDlg> work)
         {
-            Ui.Answer(Posted<ModelEditorDlg>(d => { work(d); Click(d, "btnClose"); }));
+            Ui.Answer(Ui.With<ModelEditorDlg>(d => { work(d); Click(d, "btnClose"); }));
             Ui.Call(dlg, "setupNewModelToolStripMenuItem_Click", null, EventArgs.Empty);
             Ui.Done();
         }
@@ -214,7 +205,7 @@ namespace Hyperion.Tests
 
                 // BETA: prop editor adds a prop, adds and removes another, and changes one; a number
                 // with a decimal comma is refused first.
-                Ui.Answer(Posted<PropEditor>(d =>
+                Ui.Answer(Ui.With<PropEditor>(d =>
                 {
                     ListBox list = Ui.Get<ListBox>(d, "lbProps");
                     Click(d, "btnAdd");

@@ -145,10 +145,14 @@ namespace Hyperion.Tests
             };
         }
 
-        /// <summary>Lets a test work a dialog of the program (set its controls, press its buttons).</summary>
+        /// <summary>
+        /// Lets a test work a dialog of the program (set its controls, press its buttons). The work
+        /// is posted, so that windows it opens in turn get their answers: the timer that gives
+        /// them does not fire inside its own tick.
+        /// </summary>
         public static Func<Form, bool> With<T>(Action<T> work) where T : Form
         {
-            return f => { work((T)f); return true; };
+            return f => { f.BeginInvoke(work, f); return true; };
         }
 
         public static IEnumerable<Control> All(Control parent)
