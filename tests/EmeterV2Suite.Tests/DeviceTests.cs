@@ -185,6 +185,7 @@ namespace Hyperion.Tests
                 Assert.Equal("0.00 V", text("lblPeakVolts"));
                 Assert.Equal("0 V", text("lblVoltsMin"));
                 Assert.Equal("00:00:00", text("lblTimer"));
+                Assert.Equal("0 m", text("lblAltitude"));
             });
         }
 

@@ -192,10 +192,11 @@ namespace Hyperion.Tests
         public void OverlayAddsTheChosenSessionOnceTwoAreLoaded()
         {
             string dir = Ui.TempDir();
-            var dlg = Open(Ui.WriteLog(Path.Combine(dir, "a.log"), 5));
+            string a = Ui.WriteLog(Path.Combine(dir, "a.log"), 5), b = Ui.WriteLog(Path.Combine(dir, "b.log"), 3);
+            var dlg = Open(a);
             Assert.False(MenuItem(dlg, "graphmenuOverlay").Enabled);
 
-            Ui.Answer(Ui.Files(Ui.WriteLog(Path.Combine(dir, "b.log"), 3)));
+            Ui.Answer(Ui.Files(b));
             Ui.Call(dlg, "openToolStripMenuItem_Click", null, EventArgs.Empty);
             Ui.Done();
             ToolStripMenuItem item = MenuItem(dlg, "graphmenuOverlay");
@@ -213,6 +214,20 @@ namespace Hyperion.Tests
             Assert.Equal(new[] { 3, 3, 5, 5 }, pane.CurveList.Select(c => c.Points.Count));
             Assert.True(pane.CurveList[3].IsY2Axis);
             Assert.Equal(LocalizedStrings.Graphing_Overlay_CannotShowValues, pane.Title.Text);
+
+            // With min/max/avg off (as Graph settings leaves it), after Close all: the title names the chosen session.
+            Ui.Get<ToolStripButton>(dlg, "tsbtnCloseAllSessions").PerformClick();
+            Ui.Set(dlg, "m_showMinMaxAvg", false);
+            Ui.Answer(Ui.Files(a, b));
+            Ui.Call(dlg, "openToolStripMenuItem_Click", null, EventArgs.Empty);
+            Ui.Answer(Ui.With<OverlayDlg>(d =>
+            {
+                d.cbSessions.SelectedIndex = 0;
+                Ui.Get<Button>(d, "cmdOK").PerformClick();
+            }));
+            MenuItem(dlg, "graphmenuOverlay").PerformClick();
+            Ui.Done();
+            Assert.Equal("b and a (overlay)", Pane(dlg).Title.Text);
             Ui.Close(dlg);
         }
 

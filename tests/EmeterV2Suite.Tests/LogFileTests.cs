@@ -80,12 +80,15 @@ namespace Hyperion.Tests
             for (int i = 0; i < 8; i++) lines.Add(EagleTreeLine(1000 + 1000 * (i / 4), i == 0 ? 1 : 0, 1200, 3600, 250, 9000));
             for (int i = 0; i < 3; i++) lines.Add(EagleTreeLine(1000 * i, i == 0 ? 1 : 0, 1100, 1800, 200, 8000));
             File.WriteAllLines(file, lines);
+            // A second file, picked with it, holds the second session alone.
+            string second = Path.Combine(Path.GetDirectoryName(file), "et2.txt");
+            File.WriteAllLines(second, lines.Take(1).Concat(lines.Skip(9)));
             var dlg = Ui.MainWindow();
-            Ui.Answer(Ui.Files(2, file));
+            Ui.Answer(Ui.Files(2, file, second));
             Ui.Get<ToolStripButton>(dlg, "tsbOpen").PerformClick();
             Ui.Done();
             Assert.Empty(Ui.Messages);
-            Assert.Equal(new[] { 8, 3 }, Sessions(dlg).Select(s => s.Samples.Count));
+            Assert.Equal(new[] { 8, 3, 3 }, Sessions(dlg).Select(s => s.Samples.Count));
             List<DataSample> s1 = Sessions(dlg)[0].Samples;
             Assert.Equal(new[] { 1, 1.25, 1.5, 1.75, 2, 2.25, 2.5, 2.75 }, s1.Select(s => s.Timer));
             Assert.Equal(new[] { 2, 4, 6, 8, 10, 12, 14, 16 }, s1.Select(s => s.ChargeOut));
@@ -109,12 +112,14 @@ namespace Hyperion.Tests
                 for (int i = 0; i < 12; i++) lines.Add(IceRow("1.5", "40.0", "11.10", "0.1", "36.00", "212.0", "12000"));
             }
             File.WriteAllLines(file, lines);
+            string second = Path.Combine(Path.GetDirectoryName(file), "ice2.csv");
+            File.Copy(file, second);
             var dlg = Ui.MainWindow();
-            Ui.Answer(Ui.Files(3, file));
+            Ui.Answer(Ui.Files(3, file, second));
             Ui.Call(dlg, "openToolStripMenuItem_Click", null, EventArgs.Empty);
             Ui.Done();
             Assert.Empty(Ui.Messages);
-            Assert.Equal(new[] { 12, 12 }, Sessions(dlg).Select(s => s.Samples.Count));
+            Assert.Equal(new[] { 12, 12, 12, 12 }, Sessions(dlg).Select(s => s.Samples.Count));
             // Both sessions start from zero charge and time.
             foreach (LoggingSession session in Sessions(dlg))
             {

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Hyperion.Apps.EmeterV2Suite;
 using Hyperion.IO.Serial.RDU;
@@ -197,6 +199,12 @@ namespace Hyperion.Tests
             Assert.Equal("00:00:01", Cell(dlg, 1, 5));
             Assert.Equal("40", Cell(dlg, 0, 6));
             Assert.Equal(2, GraphPoints(dlg));
+
+            // The last row selected becomes the only one.
+            Select(dlg, 1);
+            Click(dlg, "cutToBeginningOfFileToolStripMenuItem");
+            Assert.Equal(new double[] { 1 }, Timers(copy));
+            Assert.Equal(1, Table(dlg).Items.Count);
             Assert.Equal(8, original.Samples.Count);
             Ui.Close(dlg);
         }
@@ -264,20 +272,24 @@ namespace Hyperion.Tests
                 var dlg = Open(3);
                 ShowTab(dlg, "tpTableView");
                 LoggingSession s = Shown(dlg);
-                Ui.Get<NumericUpDown>(dlg, "txtRecorder_Gear_Ratio").Value = 1;
+                Ui.Get<NumericUpDown>(dlg, "txtRecorder_Gear_Ratio").Value = 1.5m;
                 Ui.Get<NumericUpDown>(dlg, "txtRecorder_Magnet_Count").Value = 14;
                 Ui.Get<NumericUpDown>(dlg, "txtActual_GearRatio").Value = 2.5m;
                 Ui.Get<NumericUpDown>(dlg, "txtActual_Magnet_Count").Value = 10;
                 Ui.Answer();
-                Ui.Get<Button>(dlg, "cmdRecalculate").PerformClick();
+                // Under a culture with a decimal comma, the values are still stored with a point.
+                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                try { Ui.Get<Button>(dlg, "cmdRecalculate").PerformClick(); }
+                finally { Thread.CurrentThread.CurrentCulture = culture; }
 
-                // 10000 × 1 × 7 / 2.5 / 5
+                // 10000 × 1.5 × 7 / 2.5 / 5
                 Assert.Empty(Ui.Messages);
-                Assert.Equal(5600, s.Samples[2].RPM);
-                Assert.Equal("5600", Cell(dlg, 2, 4));
+                Assert.Equal(8400, s.Samples[2].RPM);
+                Assert.Equal("8400", Cell(dlg, 2, 4));
                 Assert.True(s.isDirty);
                 var settings = new Hyperion.myRegistry.Settings();
-                Assert.Equal("1", settings.GetValue("RecorderGearRatio"));
+                Assert.Equal("1.5", settings.GetValue("RecorderGearRatio"));
                 Assert.Equal("14", settings.GetValue("RecorderPoleCount"));
                 Assert.Equal("2.5", settings.GetValue("ActualGearRatio"));
                 Assert.Equal("10", settings.GetValue("ActualPoleCount"));
@@ -308,6 +320,7 @@ namespace Hyperion.Tests
                 item.PerformClick();
                 Assert.False(item.Checked);
                 Assert.Equal("false", settings.GetValue("HideLiveView"));
+                Assert.Same(live, tabs.TabPages[0]);
                 Ui.Close(dlg);
             }
             finally { settings.SetValue("HideLiveView", old); }

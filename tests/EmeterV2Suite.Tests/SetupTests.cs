@@ -104,7 +104,8 @@ namespace Hyperion.Tests
                 string[] ports = SerialPort.GetPortNames();
                 Assert.Equal(new object[] { "rduv2", ports.Length > 0 ? ports[0] : "NONE", "en-US", "celcius", "meters", "pulsewidth",
                     Math.Max(1, ports.Length), 1000m, 2000m, 5.0m, 2.5m, true, true }, shown);
-                Assert.Equal(new[] { "fahrenheit", "feet", "3.5" }, new[] { Stored("TemperatureUnit"), Stored("AltitudeUnit"), Stored("MaxStableVariation") });
+                // Auto-detect, on before, stays on.
+                Assert.Equal(new[] { "fahrenheit", "feet", "3.5", "true" }, new[] { Stored("TemperatureUnit"), Stored("AltitudeUnit"), Stored("MaxStableVariation"), Stored("AutoDetectPort") });
                 // Row 2 of the log: 10 m, temperature 1 at 32 °C.
                 ListViewItem row = Ui.Get<ListView>(dlg, "lvLog").Items[2];
                 Assert.Equal(new[] { "33", "89.6" }, new[] { row.SubItems[6].Text, row.SubItems[9].Text });

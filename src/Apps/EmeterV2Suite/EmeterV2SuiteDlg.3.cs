@@ -430,8 +430,8 @@ namespace Hyperion.Apps.EmeterV2Suite
 
             if (setupDlg.ShowDialog() == DialogResult.OK)
             {
-                // Auto-detect is restarted only when it goes from off to on. Every other outcome
-                // takes the fixed-port branch below.
+                // Auto-detect is restarted only when it goes from off to on. A dialog that leaves
+                // auto-detect off takes the fixed-port branch below.
                 if (m_autoDetectPort != setupDlg.AutoDetectPort && setupDlg.AutoDetectPort == true)                   
                 {
                     m_autoDetectPort = true;
@@ -447,7 +447,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                     tsddPortSelection.DropDownItems[0].Image = Properties.Resources.green_dot;
                     StartAutoDetectPort();
                 }
-                else
+                else if (!setupDlg.AutoDetectPort)
                 {
                     m_autoDetectPort = false;
                     // Reconnects only when the chosen port differs from the current one. The same

@@ -52,9 +52,6 @@ namespace Hyperion.Apps.EmeterV2Suite {
 				DataSample.rowCount		= 0;
 				DataSample.totalSeconds	= 0;
 			    }
-			    // This break leaves the outer file loop, so with this filter only the first
-			    // selected file is processed.
-			    break;
 			} else if( openFileDialog.FilterIndex == 3 ) {
 			    for( int _sessionCount = CC_Ice_FileSplitter( openFileDialog.FileNames[i] ), _sessionID = 0; _sessionID < _sessionCount; _sessionID++ ) {
 				newLoggingSession = new LoggingSession( System.IO.Path.GetTempPath() + "\\CC_IceTmp-" + _sessionID + ".txt", DataSample.FileFormat.CastleICE, ( Prop )toolStripComboProp.SelectedItem );
@@ -66,9 +63,6 @@ namespace Hyperion.Apps.EmeterV2Suite {
 				DataSample.rowCount		= 0;
 				DataSample.totalSeconds	= 0;
 			    }
-			    // This break leaves the outer file loop, so with this filter only the first
-			    // selected file is processed.
-			    break;
 			} else {
 			    // Native logs are always loaded with the first prop in the list, whatever was
 			    // chosen before.

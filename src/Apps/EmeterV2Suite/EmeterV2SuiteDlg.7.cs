@@ -106,10 +106,8 @@ namespace Hyperion.Apps.EmeterV2Suite
                     // Re-running the selection handler rebuilds the views from the changed
                     // samples.
                     this.cbSessions_SelectedIndexChanged(this.tscbSessions.ComboBox, null);
-                    // This value is stored with the current culture's format, while the
-                    // ValueChanged handlers store it with the invariant culture.
-                    this._settings.SetValue("RecorderPoleCount", this.txtRecorder_Magnet_Count.Value.ToString());
-                    this._settings.SetValue("RecorderGearRatio", this.txtRecorder_Gear_Ratio.Value.ToString());
+                    this._settings.SetValue("RecorderPoleCount", this.txtRecorder_Magnet_Count.Value.ToString(System.Globalization.CultureInfo.InvariantCulture.NumberFormat));
+                    this._settings.SetValue("RecorderGearRatio", this.txtRecorder_Gear_Ratio.Value.ToString(System.Globalization.CultureInfo.InvariantCulture.NumberFormat));
                 }
                 else
                 {
@@ -126,11 +124,15 @@ namespace Hyperion.Apps.EmeterV2Suite
         {
             if (this.hideLiveViewWhenRDUIsNotConnectedToolStripMenuItem.Checked)
             {
-                // The menu item acts as a toggle. Turning it off only clears the flag and does not
-                // bring back a tab page that was already hidden.
+                // The menu item acts as a toggle. Turning it off brings back a hidden tab page.
                 this.m_HideLiveView = false;
                 this.hideLiveViewWhenRDUIsNotConnectedToolStripMenuItem.Checked = false;
                 this._settings.SetValue("HideLiveView", this.m_HideLiveView ? "true" : "false");
+                if (this._hiddenLiveView != null)
+                {
+                    this.tcPrimaryFunctions.TabPages.Insert(0, this._hiddenLiveView);
+                    this._hiddenLiveView = null;
+                }
             }
             else
             {
@@ -202,7 +204,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                     break;
                 }
             }
-            for (int j = 0; j < this.lvLog.Items.Count - 1; j++)
+            for (int j = 0; j < this.lvLog.Items.Count; j++)
             {
                 if (this.lvLog.Items[j].Selected)
                 {
@@ -344,9 +346,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                     }
                     else
                     {
-                        // The selected session ID is used here as an index into m_loggingSessions.
-                        // This matches only when a session's ID equals its position in the list.
-                        this.zgcMainGraph.GraphPane.Title.Text = this.tbSessionName.Text.Trim() + " and " + m_loggingSessions[((int)dlg.cbSessions.SelectedValue)].SessionName + " (overlay)";
+                        this.zgcMainGraph.GraphPane.Title.Text = this.tbSessionName.Text.Trim() + " and " + ((LoggingSession)dlg.cbSessions.SelectedItem).SessionName + " (overlay)";
                     }
                     this.zgcMainGraph.AxisChange();
                     this.zgcMainGraph.Refresh();
@@ -789,8 +789,7 @@ namespace Hyperion.Apps.EmeterV2Suite
             m_livePeakEffect = 0f;
             m_livePeakCurrent = 0f;
 
-            // The altitude label is cleared without the "0" that the other labels show.
-            lblAltitude.Text = " m";
+            lblAltitude.Text = "0 m";
             lblAltitudeMax.Text = "0 m";
             lbRPM_Big.Text = "0 RPM";
             lblMaxStableRPM.Text = "0";
