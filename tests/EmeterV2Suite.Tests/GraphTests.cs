@@ -195,19 +195,23 @@ namespace Hyperion.Tests
             string a = Ui.WriteLog(Path.Combine(dir, "a.log"), 5), b = Ui.WriteLog(Path.Combine(dir, "b.log"), 3);
             var dlg = Open(a);
             Assert.False(MenuItem(dlg, "graphmenuOverlay").Enabled);
+            // Graph menu > Overlay, choosing the first session.
+            Action overlayFirst = () =>
+            {
+                Ui.Answer(Ui.With<OverlayDlg>(d =>
+                {
+                    d.cbSessions.SelectedIndex = 0;
+                    Ui.Get<Button>(d, "cmdOK").PerformClick();
+                }));
+                MenuItem(dlg, "graphmenuOverlay").PerformClick();
+                Ui.Done();
+            };
 
             Ui.Answer(Ui.Files(b));
             Ui.Call(dlg, "openToolStripMenuItem_Click", null, EventArgs.Empty);
             Ui.Done();
-            ToolStripMenuItem item = MenuItem(dlg, "graphmenuOverlay");
-            Assert.True(item.Enabled);
-            Ui.Answer(Ui.With<OverlayDlg>(d =>
-            {
-                d.cbSessions.SelectedIndex = 0;
-                Ui.Get<Button>(d, "cmdOK").PerformClick();
-            }));
-            item.PerformClick();
-            Ui.Done();
+            Assert.True(MenuItem(dlg, "graphmenuOverlay").Enabled);
+            overlayFirst();
 
             GraphPane pane = Pane(dlg);
             Assert.Equal(new[] { "Current", "Voltage", "Current(overlay)", "Voltage(overlay)" }, pane.CurveList.Select(c => c.Label.Text));
@@ -220,13 +224,7 @@ namespace Hyperion.Tests
             Ui.Set(dlg, "m_showMinMaxAvg", false);
             Ui.Answer(Ui.Files(a, b));
             Ui.Call(dlg, "openToolStripMenuItem_Click", null, EventArgs.Empty);
-            Ui.Answer(Ui.With<OverlayDlg>(d =>
-            {
-                d.cbSessions.SelectedIndex = 0;
-                Ui.Get<Button>(d, "cmdOK").PerformClick();
-            }));
-            MenuItem(dlg, "graphmenuOverlay").PerformClick();
-            Ui.Done();
+            overlayFirst();
             Assert.Equal("b and a (overlay)", Pane(dlg).Title.Text);
             Ui.Close(dlg);
         }

@@ -106,8 +106,9 @@ namespace Hyperion.Apps.EmeterV2Suite
                     // Re-running the selection handler rebuilds the views from the changed
                     // samples.
                     this.cbSessions_SelectedIndexChanged(this.tscbSessions.ComboBox, null);
-                    this._settings.SetValue("RecorderPoleCount", this.txtRecorder_Magnet_Count.Value.ToString(System.Globalization.CultureInfo.InvariantCulture.NumberFormat));
-                    this._settings.SetValue("RecorderGearRatio", this.txtRecorder_Gear_Ratio.Value.ToString(System.Globalization.CultureInfo.InvariantCulture.NumberFormat));
+                    // Stored as the ValueChanged handlers store them, with the invariant culture.
+                    this.txtRecorder_Magnet_Count_ValueChanged(this.txtRecorder_Magnet_Count, EventArgs.Empty);
+                    this.txtRecorder_Gear_Ratio_ValueChanged(this.txtRecorder_Gear_Ratio, EventArgs.Empty);
                 }
                 else
                 {
