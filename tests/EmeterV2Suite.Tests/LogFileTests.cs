@@ -267,11 +267,19 @@ namespace Hyperion.Tests
             Ui.Call(dlg, "openToolStripMenuItem_Click", null, EventArgs.Empty);
             Table(dlg).Items[0].Selected = true;
             Ui.Call(dlg, "deleteSamplesToolStripMenuItem_Click", null, EventArgs.Empty);
-            Ui.Answer(Ui.Press(DialogResult.Yes));
+            // A copy made from a selection was never saved: Yes asks for its file name.
+            Table(dlg).Items[1].Selected = true;
+            Table(dlg).Items[2].Selected = true;
+            Ui.Call(dlg, "createNewSessionBasedOnSelectionToolStripMenuItem_Click", null, EventArgs.Empty);
+            string c = Path.Combine(Path.GetDirectoryName(a), "c.log");
+            Ui.Answer(Ui.Press(DialogResult.Yes), Ui.Press(DialogResult.Yes), Ui.Files(c));
             dlg.Close();
             Ui.Done();
-            Assert.Equal(new[] { "Session has been changed but has not been saved, save now?" }, Ui.Messages);
+            Assert.Equal(Enumerable.Repeat("Session has been changed but has not been saved, save now?", 2), Ui.Messages);
             Assert.Equal(4, File.ReadAllLines(a).Length);
+            // The copied rows: volts to time as in a's second and third rows.
+            Assert.Equal(File.ReadAllLines(a).Skip(2).Select(l => l.Remove(45)), File.ReadAllLines(c).Skip(1).Select(l => l.Remove(45)));
+            Assert.Equal("a (copy)\r\n", File.ReadAllText(Path.Combine(Path.GetDirectoryName(a), "c.inf")));
         }
 
         [Fact]

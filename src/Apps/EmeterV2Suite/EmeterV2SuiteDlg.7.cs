@@ -670,11 +670,13 @@ namespace Hyperion.Apps.EmeterV2Suite
         {
             for (int i = 0; i < this.m_loggingSessions.Count; i++)
             {
-                // Each changed session gets its own prompt. Answering No discards the changes, and
+                // Each changed session gets its own prompt. Yes saves it as File > Save does, asking
+                // for a file name if it was never saved. Answering No discards the changes, and
                 // closing cannot be cancelled from here.
                 if (this.m_loggingSessions[i].isDirty && MessageBox.Show("Session has been changed but has not been saved, save now?", "Unsaved data - " + m_loggingSessions[i].SessionName, MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
-                    this.m_loggingSessions[i].SaveSession();
+                    tscbSessions.ComboBox.SelectedValue = this.m_loggingSessions[i].ID;
+                    saveToolStripMenuItem_Click(sender, e);
                 }
             }
         }
