@@ -261,7 +261,8 @@ namespace Hyperion.Tests
         [Fact]
         public void ClosingWithChangedSessionAsksAndSaves()
         {
-            string a = Ui.WriteLog(Path.Combine(Ui.TempDir(), "a.log"), 4);
+            string dir = Ui.TempDir();
+            string a = Ui.WriteLog(Path.Combine(dir, "a.log"), 4);
             var dlg = Ui.MainWindow();
             Ui.Answer(Ui.Files(a));
             Ui.Call(dlg, "openToolStripMenuItem_Click", null, EventArgs.Empty);
@@ -271,7 +272,7 @@ namespace Hyperion.Tests
             Table(dlg).Items[1].Selected = true;
             Table(dlg).Items[2].Selected = true;
             Ui.Call(dlg, "createNewSessionBasedOnSelectionToolStripMenuItem_Click", null, EventArgs.Empty);
-            string c = Path.Combine(Path.GetDirectoryName(a), "c.log");
+            string c = Path.Combine(dir, "c.log");
             Ui.Answer(Ui.Press(DialogResult.Yes), Ui.Press(DialogResult.Yes), Ui.Files(c));
             dlg.Close();
             Ui.Done();
@@ -279,7 +280,7 @@ namespace Hyperion.Tests
             Assert.Equal(4, File.ReadAllLines(a).Length);
             // The copied rows: volts to time as in a's second and third rows.
             Assert.Equal(File.ReadAllLines(a).Skip(2).Select(l => l.Remove(45)), File.ReadAllLines(c).Skip(1).Select(l => l.Remove(45)));
-            Assert.Equal("a (copy)\r\n", File.ReadAllText(Path.Combine(Path.GetDirectoryName(a), "c.inf")));
+            Assert.Equal("a (copy)\r\n", File.ReadAllText(Path.Combine(dir, "c.inf")));
         }
 
         [Fact]
