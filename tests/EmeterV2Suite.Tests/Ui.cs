@@ -169,6 +169,11 @@ namespace Hyperion.Tests
         /// <summary>Creates and shows the main window as Program does, and lets it load.</summary>
         public static EmeterV2SuiteDlg MainWindow()
         {
+            // Windows that earlier steps left to the garbage collector are finalized now, while this
+            // thread waits: libgdiplus can corrupt its heap when the finalizer thread frees their
+            // fonts while this thread draws, and the test host then crashes or hangs.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             EmeterV2SuiteDlg dlg = new EmeterV2SuiteDlg();
             dlg.Show();
             Application.DoEvents();
