@@ -39,7 +39,7 @@ namespace Hyperion.Model
             }
             else
             {
-                myModelFileStream = new FileStream(Path.Combine(m_MyPath, mObject.tagID + ".hpm"), FileMode.OpenOrCreate, FileAccess.Write);
+                myModelFileStream = new FileStream(Path.Combine(m_MyPath, mObject.tagID + ".hpm"), FileMode.Create, FileAccess.Write);
                 int dataToWrite = 0;
                 Byte[] myByteArray = ObjectToByteArray(mObject);
                 dataToWrite = myByteArray.Length;

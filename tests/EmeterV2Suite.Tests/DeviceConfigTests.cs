@@ -76,7 +76,7 @@ namespace Hyperion.Tests
         public void FirmwareUpgradeShowsProgressAndTheOutcome(bool fail)
         {
             string file = Path.Combine(Ui.TempDir(), "firmware.bin");
-            File.WriteAllBytes(file, new byte[1024 * 512]);
+            File.WriteAllBytes(file, new byte[1024 * 40]);
             DeviceTests.With(fail ? new[] { "--fail-firmware" } : new string[0], DeviceTests.STORED, dlg =>
             {
                 DeviceTests.Connected(dlg);

@@ -240,11 +240,22 @@ namespace Hyperion.Tests
         [Fact]
         public void AutoDetectWithNoDeviceSaysSo()
         {
-            With(null, new[] { "COMPort", "AUTO", "AutoDetectPort", "true" }, dlg =>
+            string[] auto = { "COMPort", "AUTO", "AutoDetectPort", "true" };
+            // A search that found the unit comes first; then its port is there but can't be opened.
+            With(new string[0], auto, dlg => Connected(dlg));
+            File.WriteAllText(PORT, "");
+            try
             {
-                Assert.True(Ui.Wait(() => Status(dlg) == "Disconnected"), Status(dlg));
-                Assert.Equal("Unable to find Data Unit", Ui.Get<ToolStripStatusLabel>(dlg, "tsslMainStatus").Text);
-            });
+                With(null, auto, dlg =>
+                {
+                    Assert.True(Ui.Wait(() => Status(dlg) == "Disconnected"), Status(dlg));
+                    Assert.Equal("Unable to find Data Unit", Ui.Get<ToolStripStatusLabel>(dlg, "tsslMainStatus").Text);
+                });
+            }
+            finally
+            {
+                File.Delete(PORT);
+            }
         }
 
         [Fact]

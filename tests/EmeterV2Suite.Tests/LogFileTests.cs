@@ -68,6 +68,14 @@ namespace Hyperion.Tests
             Assert.Equal("Glider", Ui.Get<ToolStripLabel>(dlg, "lbTagged").Text);
             Assert.Contains("Pole count: 14", Ui.Get<Label>(dlg, "lbTag_Information").Text);
             Assert.Equal(4.4m, Ui.Get<NumericUpDown>(dlg, "txtActual_GearRatio").Value);
+            // A log with a bad line after its first sample is refused.
+            string c = Ui.WriteLog(Path.Combine(dir, "c.log"), 3);
+            File.WriteAllText(c, File.ReadAllText(c).Replace("11.10,", "11.1x,"));
+            Ui.Answer(Ui.Files(c), Ui.Press(DialogResult.OK));
+            Ui.Call(dlg, "openToolStripMenuItem_Click", null, EventArgs.Empty);
+            Ui.Done();
+            Assert.StartsWith("Fileformat is unknown", Ui.Messages.Single());
+            Assert.Equal(2, Sessions(dlg).Count);
             Ui.Close(dlg);
         }
 
@@ -76,26 +84,28 @@ namespace Hyperion.Tests
         {
             string file = Path.Combine(Ui.TempDir(), "et.txt");
             var lines = new List<string> { "Milliseconds header line" };
-            // Session 1: 8 rows at 4 a second with whole-second stamps, 36 A (2 mAh a row).
-            for (int i = 0; i < 8; i++) lines.Add(EagleTreeLine(1000 + 1000 * (i / 4), i == 0 ? 1 : 0, 1200, 3600, 250, 9000));
-            for (int i = 0; i < 3; i++) lines.Add(EagleTreeLine(1000 * i, i == 0 ? 1 : 0, 1100, 1800, 200, 8000));
+            // Session 1: 24 rows at 4 a second with whole-second stamps, 36 A (2 mAh a row);
+            // session 2: 20 rows at 5 a second.
+            for (int i = 0; i < 24; i++) lines.Add(EagleTreeLine(1000 + 1000 * (i / 4), i == 0 ? 1 : 0, 1200, 3600, 250, 9000));
+            for (int i = 0; i < 20; i++) lines.Add(EagleTreeLine(1000 * (i / 5), i == 0 ? 1 : 0, 1100, 1800, 200, 8000));
             File.WriteAllLines(file, lines);
             // A second file, picked with it, holds the second session alone.
             string second = Path.Combine(Path.GetDirectoryName(file), "et2.txt");
-            File.WriteAllLines(second, lines.Take(1).Concat(lines.Skip(9)));
+            File.WriteAllLines(second, lines.Take(1).Concat(lines.Skip(25)));
             var dlg = Ui.MainWindow();
             Ui.Answer(Ui.Files(2, file, second));
             Ui.Get<ToolStripButton>(dlg, "tsbOpen").PerformClick();
             Ui.Done();
             Assert.Empty(Ui.Messages);
-            Assert.Equal(new[] { 8, 3, 3 }, Sessions(dlg).Select(s => s.Samples.Count));
+            Assert.Equal(new[] { 24, 20, 20 }, Sessions(dlg).Select(s => s.Samples.Count));
             List<DataSample> s1 = Sessions(dlg)[0].Samples;
-            Assert.Equal(new[] { 1, 1.25, 1.5, 1.75, 2, 2.25, 2.5, 2.75 }, s1.Select(s => s.Timer));
-            Assert.Equal(new[] { 2, 4, 6, 8, 10, 12, 14, 16 }, s1.Select(s => s.ChargeOut));
+            Assert.Equal(new[] { 1, 1.25, 1.5, 1.75, 2, 2.25, 2.5, 2.75 }, s1.Take(8).Select(s => s.Timer));
+            Assert.Equal(new[] { 2, 4, 6, 8, 10, 12, 14, 16 }, s1.Take(8).Select(s => s.ChargeOut));
+            Assert.Equal(Enumerable.Range(0, 20).Select(i => i / 5.0), Sessions(dlg)[1].Samples.Select(s => Math.Round(s.Timer, 3)));
             Assert.Equal(12f, s1[0].Voltage);
             Assert.Equal(25f, s1[0].Temp1SI);
             Assert.Equal(9000, s1[0].RPM);
-            Assert.Equal(3, Ui.Get<ListView>(dlg, "lvLog").Items.Count);
+            Assert.Equal(20, Ui.Get<ListView>(dlg, "lvLog").Items.Count);
             Ui.Close(dlg);
         }
 
@@ -106,9 +116,9 @@ namespace Hyperion.Tests
             var lines = new List<string> { "text before the first session" };
             for (int n = 0; n < 2; n++)
             {
-                lines.Add("# Start Of Session - Sample Time: 0.25");
+                lines.Add("# Start Of Session - Sample Time: " + (n == 0 ? "0.25" : "0.1"));
                 lines.Add(IceRow("Throttle", "Temp", "Volts", "Ripple", "Amps", "Temp F", "RPM"));
-                // 36 A at 4 rows a second is 2.5 mAh a row.
+                // 36 A at 4 rows a second is 2.5 mAh a row, at 10 rows a second 1 mAh.
                 for (int i = 0; i < 12; i++) lines.Add(IceRow("1.5", "40.0", "11.10", "0.1", "36.00", "212.0", "12000"));
             }
             File.WriteAllLines(file, lines);
@@ -120,12 +130,13 @@ namespace Hyperion.Tests
             Ui.Done();
             Assert.Empty(Ui.Messages);
             Assert.Equal(new[] { 12, 12, 12, 12 }, Sessions(dlg).Select(s => s.Samples.Count));
-            // Both sessions start from zero charge and time.
-            foreach (LoggingSession session in Sessions(dlg))
+            // Each session starts from zero charge and time, at the rate its start line gives.
+            for (int n = 0; n < 4; n++)
             {
-                List<DataSample> s = session.Samples;
-                Assert.Equal(new[] { 2, 5, 7, 10, 12, 15, 17, 20, 22, 25, 27, 30 }, s.Select(x => x.ChargeOut));
-                Assert.Equal(new[] { 1, 1.25, 1.5, 1.75 }, s.Skip(4).Take(4).Select(x => x.Timer));
+                List<DataSample> s = Sessions(dlg)[n].Samples;
+                int rate = n % 2 == 0 ? 4 : 10;
+                Assert.Equal(n % 2 == 0 ? new[] { 2, 5, 7, 10, 12, 15, 17, 20, 22, 25, 27, 30 } : Enumerable.Range(1, 12).ToArray(), s.Select(x => x.ChargeOut));
+                Assert.Equal(Enumerable.Range(0, 12).Select(i => (double)i / rate), s.Select(x => Math.Round(x.Timer, 3)));
                 Assert.Equal(11.1f, s[0].Voltage);
                 Assert.Equal(36f, s[0].Current);
                 Assert.Equal(100f, s[0].Temp1SI, 3);

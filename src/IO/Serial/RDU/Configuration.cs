@@ -122,7 +122,7 @@ namespace Hyperion.IO.Serial.RDU
 
 			if (configurationData.Length != CONFIGURATION_PACKAGE_LENGTH)
 			{
-				throw new IncorrectPacketLengthException(10, configurationData.Length);
+				throw new IncorrectPacketLengthException(CONFIGURATION_PACKAGE_LENGTH, configurationData.Length);
 			}
 			// The checksum is checked over the whole packet before any field is read.
 			if (!Connection.VerifyChecksum(configurationData))

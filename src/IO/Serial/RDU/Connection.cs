@@ -706,6 +706,7 @@ namespace Hyperion.IO.Serial.RDU
 					}
 					catch(Exception)
 					{
+						m_firmwareFileBinaryReader.Close();
 						m_serialPortMutex.ReleaseMutex();
 						return;
 					}
@@ -742,10 +743,10 @@ namespace Hyperion.IO.Serial.RDU
 				byte[] data = new byte[512];
 				try
 				{
-					// Each step reads 512 bytes from the file but writes only the first 40. Near
-					// the end of the file ReadBytes returns fewer bytes, and writing 40 from the
-					// shorter array throws, which is reported as a failure.
-					data = m_firmwareFileBinaryReader.ReadBytes(512);
+					// Each step reads the next 40 bytes of the file and writes them. Near the end
+					// of the file ReadBytes returns fewer bytes, and writing 40 from the shorter
+					// array throws, which is reported as a failure.
+					data = m_firmwareFileBinaryReader.ReadBytes(40);
 					m_bufferMutex.WaitOne();
 					m_bufferIndex = 0;
 					this.m_nextReply = ReplyTypes.FirmwareUpgradeNextReady;
@@ -763,19 +764,18 @@ namespace Hyperion.IO.Serial.RDU
 				catch(Exception)
 				{
 					m_firmwareFileBinaryReader.Close();
-					// Raised with no null check; without a handler this throws a second time
-					// inside the catch, and the exception escapes the worker thread.
-					FirmwareUpdateFailed(this, EventArgs.Empty);
+					if (FirmwareUpdateFailed != null)
+						FirmwareUpdateFailed(this, EventArgs.Empty);
 				}
 			}
 			else
 			{
-                // Completion is signalled one second after the last package, and only when a
-                // handler is attached; otherwise the reader stays open.
+                // Completion is signalled one second after the last package, when a handler is
+                // attached; the reader is closed either way.
                 System.Threading.Thread.Sleep(1000);
+				m_firmwareFileBinaryReader.Close();
 				if (FirmwareUpdateCompleted != null)
 				{
-					m_firmwareFileBinaryReader.Close();
                     FirmwareUpdateCompleted(this, EventArgs.Empty);
 				}
 			}
@@ -783,6 +783,7 @@ namespace Hyperion.IO.Serial.RDU
 		
 		private void AbortFirmwareUpgrade()
 		{
+			m_firmwareFileBinaryReader.Close();
 			if (FirmwareUpdateFailed != null)
 				FirmwareUpdateFailed(this, EventArgs.Empty);
 		}
@@ -945,10 +946,9 @@ namespace Hyperion.IO.Serial.RDU
                             if ((AutoPortPollReply == 0xFC) || (AutoPortPollReply == 0xFD) || (AutoPortPollReply == 0xFB) || (AutoPortPollReply == 0xFA) || (AutoPortPollReply == 0xFE))
                             {
                                 // Unit successfully found
+                                testConnection.Close();
                                 if (ComPortFound != null)
                                 {
-                                    testConnection.Close();
-
                                     // Notify event
                                     ComPortFound(null, new ComPortFoundEventArgs(p, true));
                                     found = true;
@@ -976,7 +976,8 @@ namespace Hyperion.IO.Serial.RDU
 
         static void conn_CommunicationError(object sender, EventArgs e)
         {
-            // Timeout or failure, signal event
+            // Timeout or failure: no reply, so an earlier port's reply is not taken for this one
+            Connection.AutoPortPollReply = 0;
             AutoPortSync.Set();
         }
 

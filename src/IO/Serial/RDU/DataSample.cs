@@ -45,6 +45,7 @@ namespace Hyperion.IO.Serial.RDU
 		public static int rowCount		= 0;
 		public static int totalSeconds	= 0;
 		public static decimal mahUsed	= 0;
+		public static decimal rate		= 4;
 		
 		public Hyperion.UI.Units.Lengths LengthExportUnit
 		{
@@ -466,10 +467,9 @@ namespace Hyperion.IO.Serial.RDU
 			}
 			else if (format == FileFormat.CastleICE)
 			{
-				// The rate is samples per second. It defaults to 4 and is replaced only while the
-				// header line itself is being parsed. For example, "Sample Time: 0.25" gives
+				// The rate is samples per second. It is kept in the static rate from the session's
+				// header line on (4 until one is read). For example, "Sample Time: 0.25" gives
 				// 1/0.25 = 4.
-				decimal rate			= 4;
 				try
 				{
 					if (storedSampleLine.IndexOf("# Start Of Session - Sample Time:") != -1)
@@ -514,10 +514,8 @@ namespace Hyperion.IO.Serial.RDU
 							mahUsed					+= ((amperage * 1000) / 60 / 60) / rate;
 							m_voltage				= float.Parse(storedSampleLine.Substring(28, 12).Trim(' ').Replace(",", "."), provider);
 							m_current				= float.Parse(storedSampleLine.Substring(56, 12).Trim(' ').Replace(",", "."), provider);
-							// Formatting as HH:mm:ss drops the milliseconds, so all rows within
-							// one second share a timer value. The value also wraps to 0 after 24
-							// hours.
-							m_timer					= System.TimeSpan.Parse(PacketTime.ToString("HH:mm:ss")).TotalSeconds;
+							// The time since the session start, milliseconds included.
+							m_timer					= (PacketTime - new DateTime()).TotalSeconds;
 							m_temp1					= float.Parse(storedSampleLine.Substring(70, 12).Trim(' ').Replace(",", "."), provider);
 							// The Fahrenheit reading is converted to Celsius, so 212 becomes 100.
 							m_temp1					= (m_temp1 - 32) * (5f / 9);

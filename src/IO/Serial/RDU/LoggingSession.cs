@@ -163,9 +163,9 @@ namespace Hyperion.IO.Serial.RDU
         }
 
         /// <summary>
-        /// Loads a log file line by line. An unparsable first line is skipped as a header, and a
-        /// bad later line aborts with its index. For RDU2 files it also reads the optional .sta and
-        /// .inf siblings that share the base name.
+        /// Loads a log file line by line. Unparsable lines before the first sample are skipped as
+        /// headers, and a bad later line aborts with its index. For RDU2 files it also reads the
+        /// optional .sta and .inf siblings that share the base name.
         /// </summary>
         public LoggingSession(string filename, DataSample.FileFormat fileType, Prop prop)
         {
@@ -200,9 +200,8 @@ namespace Hyperion.IO.Serial.RDU
                 }
                 catch (IncorrectFileFormatException)
                 {
-                    // line is never incremented in this loop, so it stays 0 and every unparsable
-                    // line is skipped silently.
-                    if (line == 0)
+                    // Unparsable lines before the first sample are headers and are skipped.
+                    if (m_samples.Count == 0)
                     {
                     }
                     else
@@ -210,7 +209,7 @@ namespace Hyperion.IO.Serial.RDU
                         throw new IncorrectFileFormatException(line, input);
                     }
                 }
-                
+                line++;
             }
             reader.Close();
 
@@ -592,15 +591,14 @@ namespace Hyperion.IO.Serial.RDU
                 double interval = (lastTime - firstTime) / (count);
 
                 // Bands are exclusive and leave gaps. For example, exactly 0.1, 0.35 or 1.5
-                // matches nothing and keeps the previous rate. Both 0.1-0.2 and 0.2-0.3 map to
-                // FourHz.
+                // matches nothing and keeps the previous rate.
                 if (interval < (0.1))
                 {
                     m_samplerate = SampleRate.FiveHz;
                 }
                 else if ((interval > (0.1)) && (interval < (0.2)))
                 {
-                    m_samplerate = SampleRate.FourHz;
+                    m_samplerate = SampleRate.FiveHz;
                 }
                 else if ((interval > (0.2)) && (interval < (0.3)))
                 {
@@ -631,7 +629,7 @@ namespace Hyperion.IO.Serial.RDU
                 if ((m_samplerate == SampleRate.TwoHz) || (m_samplerate == SampleRate.FourHz) || (m_samplerate == SampleRate.FiveHz))
                 {
 
-                    double tm = 0;
+                    double tm = double.NaN;
                     int smpl = 0;
                     for (i = 0; i < m_samples.Count; i++)
                     {
@@ -650,6 +648,10 @@ namespace Hyperion.IO.Serial.RDU
                             else if (m_samplerate == SampleRate.FourHz)
                             {
                                 m_samples[i].AdjustSampleTime(0.25 * smpl);
+                            }
+                            else if (m_samplerate == SampleRate.FiveHz)
+                            {
+                                m_samples[i].AdjustSampleTime(0.2 * smpl);
                             }
                         }
                         else
