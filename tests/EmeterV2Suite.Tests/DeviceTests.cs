@@ -20,6 +20,7 @@ namespace Hyperion.Tests
     {
         internal const string PORT = "/dev/ttyUSB0";
         private static bool m_patched;
+        private static Process m_stand;
 
         #region Helpers (also used by DeviceConfigTests)
         /// <summary>
@@ -34,7 +35,7 @@ namespace Hyperion.Tests
                 SerialLauncher.SerialPortPatch.Install();
                 m_patched = true;
             }
-            Process stand = device == null ? null : StartDevice(device);
+            Process stand = m_stand = device == null ? null : StartDevice(device);
             RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Hyperion\Suite");
             // A first run writes the defaults over anything stored before it.
             if (key.GetValue("Device") == null) new EmeterV2SuiteDlg().Dispose();
@@ -124,6 +125,9 @@ namespace Hyperion.Tests
                 Connected(dlg);
                 Assert.Equal(new[] { "Searching for Data Unit...", "Data unit found on " + PORT }, said.Take(2));
             });
+
+            // With no port stored there is no connection yet: the search makes the first one.
+            With(new string[0], new[] { "COMPort", "", "AutoDetectPort", "true" }, dlg => Connected(dlg));
         }
 
         [Fact]
@@ -178,6 +182,9 @@ namespace Hyperion.Tests
                 int n = sessions[0].Samples.Count;
                 Ui.Wait(() => false, 1000);
                 Assert.Equal(n, sessions[0].Samples.Count);
+                // A packet with a wrong checksum is dropped.
+                Ui.Call(dlg, "m_rdu_LiveSampleReceived", null, new LiveSampleReceivedEventArgs(Enumerable.Repeat((byte)1, 45).ToArray()));
+                Assert.Equal(n, sessions[0].Samples.Count);
 
                 // Tools > clear live values
                 Ui.Call(dlg, "clearLiveValuuesToolStripMenuItem_Click", null, EventArgs.Empty);
@@ -222,6 +229,19 @@ namespace Hyperion.Tests
                 Ui.Done();
                 Assert.Equal("There are no sessions on the Data unit to download", Ui.Messages[1]);
                 Assert.Equal(2, sessions.Count);
+            });
+
+            // A unit that says a session is stored, then stops answering, ends the download.
+            With(new[] { a }, STORED, dlg =>
+            {
+                Connected(dlg);
+                Ui.Get<Connection>(dlg, "m_rdu").HelloReceived += delegate { Process.Start("kill", "-STOP " + m_stand.Id).WaitForExit(); };
+                Ui.Answer(Ui.Press(DialogResult.OK), Ui.Press(DialogResult.OK));
+                Ui.Call(dlg, "downloadRDULoggingSessionsToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.True(Ui.Wait(() => Ui.Messages.Count == 2, 15000), string.Join(" | ", Ui.Messages));
+                Ui.Done();
+                Assert.Equal("There are no sessions on the Data unit to download", Ui.Messages[1]);
+                Assert.True(Ui.Wait(() => Ui.Get<ToolStripMenuItem>(dlg, "configureRDUToolStripMenuItem").Enabled));
             });
         }
 

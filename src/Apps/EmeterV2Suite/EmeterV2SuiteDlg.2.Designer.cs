@@ -380,6 +380,9 @@ namespace Hyperion.Apps.EmeterV2Suite {
                     tempC += "0x" + e.SampleData[i].ToString("X2") + " ";
                 }
             }
+            // A packet that failed to parse is dropped.
+            if (tempSample == null)
+                return;
 
             // Store new sample if recording
             if (m_loggingSessions.Count > 0)

@@ -491,12 +491,17 @@ namespace Hyperion.Apps.EmeterV2Suite
                     AddSession(sessionName);
                     DisableSerialFeatures();
                     downloadThread.Start();
-                    // This waits with no timeout; if the unit never signals session complete, the
-                    // loop never ends.
-                    System.Threading.WaitHandle.WaitAny(new System.Threading.WaitHandle[] { m_downloadLoggedSamplesSync });
+                    // A unit that sends no record within 1000 ms ends the download; once a record
+                    // has come, the connection signals session complete 500 ms after the last one.
+                    int waitSession = System.Threading.WaitHandle.WaitAny(new System.Threading.WaitHandle[] { m_downloadLoggedSamplesSync }, 1000);
+                    if (waitSession == System.Threading.WaitHandle.WaitTimeout && m_loggingSessions[m_loggingSessions.Count - 1].Samples.Count == 0)
+                        m_downloadRDUSessionsComplete = true;
+                    else if (waitSession == System.Threading.WaitHandle.WaitTimeout)
+                        System.Threading.WaitHandle.WaitAny(new System.Threading.WaitHandle[] { m_downloadLoggedSamplesSync });
                     m_rdu.LoggedSampleReceived -= new LoggedSampleReceivedEventHandler(m_rdu_LoggedSampleReceived);
                     m_rdu.LoggedSessionComplete -= new EventHandler(m_rdu_LoggedSessionComplete);
-                    nSessionsDownloaded++;
+                    if (!m_downloadRDUSessionsComplete)
+                        nSessionsDownloaded++;
                 }
             }
             // The unit memory is cleared only when at least one session came down.

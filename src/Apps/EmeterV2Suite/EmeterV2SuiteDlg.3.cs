@@ -51,9 +51,11 @@ namespace Hyperion.Apps.EmeterV2Suite
                 }
                 else
                 {
-                    // First connection: only Open is called here. The version and live-sample
-                    // handlers are attached only in the branch above.
+                    // First connection: the same handlers and firmware query as in the branch above.
                     m_rdu = new Connection(e.Port);
+                    m_rdu.VersionReceived += new VersionReceivedEventHandler(m_rdu_VersionReceived);
+                    m_rdu.LiveSampleReceived += new LiveSampleReceivedEventHandler(m_rdu_LiveSampleReceived);
+                    m_rdu.GetFirmwareVersion();
                     m_rdu.Open();
                 }
             }
