@@ -122,6 +122,12 @@ namespace Hyperion.Tests
                     Assert.Equal(20000, pane.YAxisList[1].Scale.Max);
                     Assert.Equal("flight", pane.Title.Text);
                 }
+                // Autoscale turned on again scales the axis to its data.
+                Ui.Answer(Ui.With<GraphSettingsDlg>(d => { Ui.Get<CheckBox>(d, "cboxAutoScale1").Checked = true; Ui.Get<Button>(d, "btnSave").PerformClick(); }));
+                Ui.Call(dlg, "btnGraphSettings_Click", null, EventArgs.Empty);
+                Ui.Done();
+                Assert.True(Pane(dlg).YAxisList[1].Scale.MaxAuto);
+                Assert.InRange(Pane(dlg).YAxisList[1].Scale.Max, 10400, 19999);
                 Ui.Close(dlg);
             }
             finally
@@ -156,6 +162,18 @@ namespace Hyperion.Tests
             string[] current = TitleLine(graph.GraphPane, "Current");
             Assert.Equal((20 + Math.Ceiling(from)).ToString(), current[1]);
             Assert.Equal((20 + Math.Floor(to)).ToString(), current[2]);
+            Ui.Close(dlg);
+
+            // mAh per minute over a window that reaches past the last point: 10 mAh a sample, 4 samples a second.
+            dlg = Open(Ui.WriteLog(Path.Combine(Ui.TempDir(), "fast.log"), Enumerable.Range(0, 40).Select(i => new double[] { 11, 20, 10000, 10 * i, 0, 0, i / 4, 20, 30, 31, 32, 1500 }).ToArray()));
+            Ui.Get<List<AxisSelection>>(dlg, "m_yAxes")[1] = new AxisSelection("mAh out", ValueGroup.ChargeOut);
+            graph = Ui.Get<ZedGraphControl>(dlg, "zgcMainGraph");
+            chart = graph.GraphPane.Chart.Rect;
+            Ui.Call(graph, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, (int)(chart.Left + chart.Width / 2), (int)(chart.Top + 10), 0));
+            Ui.Call(graph, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, (int)(chart.Left + chart.Width * 3 / 4), (int)(chart.Top + 50), 0));
+            Ui.Call(graph, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, (int)chart.Right - 1, (int)(chart.Bottom - 10), 0));
+            string rate = System.Text.RegularExpressions.Regex.Match(graph.GraphPane.Title.Text, @"\((-?\d+) mah/minute\)").Groups[1].Value;
+            Assert.InRange(int.Parse(rate), 2000, 2400);
             Ui.Close(dlg);
         }
 

@@ -8,6 +8,11 @@ namespace Hyperion.Apps.EmeterV2Suite
 	{
 		private void applyMainGraphSettings()
 		{
+			// A zoom is undone first, so the scales set below are the ones that stay.
+			if (zgcMainGraph.GraphPane.ZoomStack.Count > 0)
+			{
+				zgcMainGraph.GraphPane.ZoomStack.PopAll(zgcMainGraph.GraphPane);
+			}
 
 			if (m_xAxis != null)
 			{
@@ -60,10 +65,10 @@ namespace Hyperion.Apps.EmeterV2Suite
 				{
 					zgcMainGraph.GraphPane.YAxisList[0].Title.Text = m_yAxes[0].AxisName + " (" + m_yAxes[0].Unit + ")";
 					zgcMainGraph.GraphPane.YAxisList[0].Color = m_yAxes[0].Color;
+					zgcMainGraph.GraphPane.YAxisList[0].Scale.MinAuto = m_yAxes[0].AutoScale;
+					zgcMainGraph.GraphPane.YAxisList[0].Scale.MaxAuto = m_yAxes[0].AutoScale;
 					if (!m_yAxes[0].AutoScale)
 					{
-						zgcMainGraph.GraphPane.YAxisList[0].Scale.MinAuto = m_yAxes[0].AutoScale;
-						zgcMainGraph.GraphPane.YAxisList[0].Scale.MaxAuto = m_yAxes[0].AutoScale;
 						zgcMainGraph.GraphPane.YAxisList[0].Scale.Min = m_yAxes[0].ScaleMin;
 						zgcMainGraph.GraphPane.YAxisList[0].Scale.Max = m_yAxes[0].ScaleMax;
 					}
@@ -90,10 +95,10 @@ namespace Hyperion.Apps.EmeterV2Suite
 					m_curves.Add(zgcMainGraph.GraphPane.AddCurve(m_yAxes[1].AxisName, m_points[1], m_yAxes[1].Color, m_yAxes[1].Symbol));
 					m_curves[m_curves.Count - 1].YAxisIndex = 1;
 					m_curves[m_curves.Count - 1].IsY2Axis = false;
+					zgcMainGraph.GraphPane.YAxisList[1].Scale.MinAuto = m_yAxes[1].AutoScale;
+					zgcMainGraph.GraphPane.YAxisList[1].Scale.MaxAuto = m_yAxes[1].AutoScale;
 					if (!m_yAxes[1].AutoScale)
 					{
-						zgcMainGraph.GraphPane.YAxisList[1].Scale.MinAuto = m_yAxes[1].AutoScale;
-						zgcMainGraph.GraphPane.YAxisList[1].Scale.MaxAuto = m_yAxes[1].AutoScale;
 						zgcMainGraph.GraphPane.YAxisList[1].Scale.Min = m_yAxes[1].ScaleMin;
 						zgcMainGraph.GraphPane.YAxisList[1].Scale.Max = m_yAxes[1].ScaleMax;
 					}
@@ -112,10 +117,10 @@ namespace Hyperion.Apps.EmeterV2Suite
 					m_curves.Add(zgcMainGraph.GraphPane.AddCurve(m_yAxes[2].AxisName, m_points[2], m_yAxes[2].Color, m_yAxes[2].Symbol));
 					m_curves[m_curves.Count - 1].YAxisIndex = 2;
 					m_curves[m_curves.Count - 1].IsY2Axis = false;
+					zgcMainGraph.GraphPane.YAxisList[2].Scale.MinAuto = m_yAxes[2].AutoScale;
+					zgcMainGraph.GraphPane.YAxisList[2].Scale.MaxAuto = m_yAxes[2].AutoScale;
 					if (!m_yAxes[2].AutoScale)
 					{
-						zgcMainGraph.GraphPane.YAxisList[2].Scale.MinAuto = m_yAxes[2].AutoScale;
-						zgcMainGraph.GraphPane.YAxisList[2].Scale.MaxAuto = m_yAxes[2].AutoScale;
 						zgcMainGraph.GraphPane.YAxisList[2].Scale.Min = m_yAxes[2].ScaleMin;
 						zgcMainGraph.GraphPane.YAxisList[2].Scale.Max = m_yAxes[2].ScaleMax;
 					}
@@ -134,10 +139,10 @@ namespace Hyperion.Apps.EmeterV2Suite
 					m_curves.Add(zgcMainGraph.GraphPane.AddCurve(m_yAxes[3].AxisName, m_points[3], m_yAxes[3].Color, m_yAxes[3].Symbol));
 					m_curves[m_curves.Count - 1].YAxisIndex = 3;
 					m_curves[m_curves.Count - 1].IsY2Axis = false;
+					zgcMainGraph.GraphPane.YAxisList[3].Scale.MinAuto = m_yAxes[3].AutoScale;
+					zgcMainGraph.GraphPane.YAxisList[3].Scale.MaxAuto = m_yAxes[3].AutoScale;
 					if (!m_yAxes[3].AutoScale)
 					{
-						zgcMainGraph.GraphPane.YAxisList[3].Scale.MinAuto = m_yAxes[3].AutoScale;
-						zgcMainGraph.GraphPane.YAxisList[3].Scale.MaxAuto = m_yAxes[3].AutoScale;
 						zgcMainGraph.GraphPane.YAxisList[3].Scale.Min = m_yAxes[3].ScaleMin;
 						zgcMainGraph.GraphPane.YAxisList[3].Scale.Max = m_yAxes[3].ScaleMax;
 					}
@@ -178,10 +183,10 @@ namespace Hyperion.Apps.EmeterV2Suite
 					m_curves.Add(zgcMainGraph.GraphPane.AddCurve(m_yAxes[4].AxisName, m_points[4], m_yAxes[4].Color, m_yAxes[4].Symbol));
 					m_curves[m_curves.Count - 1].YAxisIndex = 0;
 					m_curves[m_curves.Count - 1].IsY2Axis = true;
+					zgcMainGraph.GraphPane.Y2AxisList[0].Scale.MinAuto = m_yAxes[4].AutoScale;
+					zgcMainGraph.GraphPane.Y2AxisList[0].Scale.MaxAuto = m_yAxes[4].AutoScale;
 					if (!m_yAxes[4].AutoScale)
 					{
-						zgcMainGraph.GraphPane.Y2AxisList[0].Scale.MinAuto = m_yAxes[4].AutoScale;
-						zgcMainGraph.GraphPane.Y2AxisList[0].Scale.MaxAuto = m_yAxes[4].AutoScale;
 						zgcMainGraph.GraphPane.Y2AxisList[0].Scale.Min = m_yAxes[4].ScaleMin;
 						zgcMainGraph.GraphPane.Y2AxisList[0].Scale.Max = m_yAxes[4].ScaleMax;
 					}
@@ -201,10 +206,10 @@ namespace Hyperion.Apps.EmeterV2Suite
 					m_curves.Add(zgcMainGraph.GraphPane.AddCurve(m_yAxes[5].AxisName, m_points[5], m_yAxes[5].Color, m_yAxes[5].Symbol));
 					m_curves[m_curves.Count - 1].YAxisIndex = 1;
 					m_curves[m_curves.Count - 1].IsY2Axis = true;
+					zgcMainGraph.GraphPane.Y2AxisList[1].Scale.MinAuto = m_yAxes[5].AutoScale;
+					zgcMainGraph.GraphPane.Y2AxisList[1].Scale.MaxAuto = m_yAxes[5].AutoScale;
 					if (!m_yAxes[5].AutoScale)
 					{
-						zgcMainGraph.GraphPane.Y2AxisList[1].Scale.MinAuto = m_yAxes[5].AutoScale;
-						zgcMainGraph.GraphPane.Y2AxisList[1].Scale.MaxAuto = m_yAxes[5].AutoScale;
 						zgcMainGraph.GraphPane.Y2AxisList[1].Scale.Min = m_yAxes[5].ScaleMin;
 						zgcMainGraph.GraphPane.Y2AxisList[1].Scale.Max = m_yAxes[5].ScaleMax;
 					}
@@ -223,10 +228,10 @@ namespace Hyperion.Apps.EmeterV2Suite
 					m_curves.Add(zgcMainGraph.GraphPane.AddCurve(m_yAxes[6].AxisName, m_points[6], m_yAxes[6].Color, m_yAxes[6].Symbol));
 					m_curves[m_curves.Count - 1].YAxisIndex = 2;
 					m_curves[m_curves.Count - 1].IsY2Axis = true;
+					zgcMainGraph.GraphPane.Y2AxisList[2].Scale.MinAuto = m_yAxes[6].AutoScale;
+					zgcMainGraph.GraphPane.Y2AxisList[2].Scale.MaxAuto = m_yAxes[6].AutoScale;
 					if (!m_yAxes[6].AutoScale)
 					{
-						zgcMainGraph.GraphPane.Y2AxisList[2].Scale.MinAuto = m_yAxes[6].AutoScale;
-						zgcMainGraph.GraphPane.Y2AxisList[2].Scale.MaxAuto = m_yAxes[6].AutoScale;
 						zgcMainGraph.GraphPane.Y2AxisList[2].Scale.Min = m_yAxes[6].ScaleMin;
 						zgcMainGraph.GraphPane.Y2AxisList[2].Scale.Max = m_yAxes[6].ScaleMax;
 					}
@@ -245,10 +250,10 @@ namespace Hyperion.Apps.EmeterV2Suite
 					m_curves.Add(zgcMainGraph.GraphPane.AddCurve(m_yAxes[7].AxisName, m_points[7], m_yAxes[7].Color, m_yAxes[7].Symbol));
 					m_curves[m_curves.Count - 1].YAxisIndex = 3;
 					m_curves[m_curves.Count - 1].IsY2Axis = true;
+					zgcMainGraph.GraphPane.Y2AxisList[3].Scale.MinAuto = m_yAxes[7].AutoScale;
+					zgcMainGraph.GraphPane.Y2AxisList[3].Scale.MaxAuto = m_yAxes[7].AutoScale;
 					if (!m_yAxes[7].AutoScale)
 					{
-						zgcMainGraph.GraphPane.Y2AxisList[3].Scale.MinAuto = m_yAxes[7].AutoScale;
-						zgcMainGraph.GraphPane.Y2AxisList[3].Scale.MaxAuto = m_yAxes[7].AutoScale;
 						zgcMainGraph.GraphPane.Y2AxisList[3].Scale.Min = m_yAxes[7].ScaleMin;
 						zgcMainGraph.GraphPane.Y2AxisList[3].Scale.Max = m_yAxes[7].ScaleMax;
 					}
@@ -262,10 +267,6 @@ namespace Hyperion.Apps.EmeterV2Suite
 
 			zgcMainGraph.AxisChange();
 			zgcMainGraph.Refresh();
-			if (zgcMainGraph.GraphPane.ZoomStack.Count > 0)
-			{
-				zgcMainGraph.GraphPane.ZoomStack.PopAll(zgcMainGraph.GraphPane);
-			}
 
 			//save new minimum and maximum for all axes with autoscale enabled
 			for (int i = 0; i < 4; i++)

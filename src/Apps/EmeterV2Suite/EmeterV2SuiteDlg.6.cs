@@ -108,10 +108,10 @@ namespace Hyperion.Apps.EmeterV2Suite
 
 					if (m_yAxes[cnt].SelectedValueGroup == ValueGroup.ChargeOut)
 					{
-						// Both indexes come from GetMinPointMyMinX, so each is the first point at
-						// or right of its X value, taken from the first curve in the pane.
+						// The first point at or right of the window's start and one past the last
+						// point at or left of its end, taken from the first curve in the pane.
 						Int32 mMinPoint = GetMinPointMyMinX( zgcMainGraph.GraphPane.XAxis.Scale.Min);
-						Int32 mMaxPoint = GetMinPointMyMinX( zgcMainGraph.GraphPane.XAxis.Scale.Max);
+						Int32 mMaxPoint = GetMaxPointMyMaxX( zgcMainGraph.GraphPane.XAxis.Scale.Max);
 						// Charge used in the window is the max minus the min of ChargeOut.
 						// Convert.ToInt32 parses those strings, so it throws if they were
 						// formatted with decimals.
@@ -126,20 +126,19 @@ namespace Hyperion.Apps.EmeterV2Suite
 								{   
 									
 									case SampleRate.FourHz:
-										// Points divided by samples per second gives seconds; the
-										// division is done in integers before the cast, so e.g. 10
-										// points at 4 Hz give 2 s, not 2.5 s.
-										m_Time = (Decimal)((mMaxPoint-mMinPoint)/4) ;
+										// Points divided by samples per second gives seconds, e.g.
+										// 10 points at 4 Hz give 2.5 s.
+										m_Time = (Decimal)(mMaxPoint-mMinPoint)/4 ;
 										break;
 									case SampleRate.TwoHz:
-										m_Time = (Decimal)((mMaxPoint-mMinPoint)/2) ;
+										m_Time = (Decimal)(mMaxPoint-mMinPoint)/2 ;
 										break;
 								}
 								// Only the first session matching the combo selection is used.
 								break;
 							}
 						}
-						// For rates other than four and two Hz, or windows under one second,
+						// For rates other than four and two Hz, or windows with no points,
 						// m_Time stays 0 and the line ends without a rate, so the division below
 						// is never by zero.
 						if (m_Time != 0)
@@ -708,8 +707,8 @@ namespace Hyperion.Apps.EmeterV2Suite
 			{
 				return "0";
 			}
-			// The maximum starts at 0, so a channel with only negative values reports 0.
-			double retMax = 0;
+			// The maximum starts below any reading, as the minimum starts above any.
+			double retMax = -1000000;
 			bool isDigits = true;
 
 			for (Int32 loggingCounter = 0; loggingCounter < m_loggingSessions.Count; loggingCounter++)
@@ -749,7 +748,7 @@ namespace Hyperion.Apps.EmeterV2Suite
 			{
 				return "0";
 			}
-			double retMax = 0;
+			double retMax = -1000000;
 			bool isDigits = true;
 
 			for (Int32 loggingCounter = 0; loggingCounter < m_loggingSessions.Count; loggingCounter++)
