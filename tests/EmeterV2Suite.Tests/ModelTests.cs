@@ -108,7 +108,8 @@ namespace Hyperion.Tests
         {
             ModelItem model = new ModelItem { modelName = "Tagged " + Guid.NewGuid().ToString("N"), modelDescription = "Glider", poleCount = 12, gearRatio = 3.7m };
             new ModelHandler().SaveModel(ref model, null);
-            string log = Ui.WriteLog(Path.Combine(Ui.TempDir(), "flight.log"), 4);
+            // A folder whose name holds the log extension text keeps its name in the tag's path.
+            string log = Ui.WriteLog(Path.Combine(Directory.CreateDirectory(Path.Combine(Ui.TempDir(), "field.logs")).FullName, "flight.log"), 4);
 
             var dlg = Ui.MainWindow();
             decimal poles = Ui.Get<NumericUpDown>(dlg, "txtActual_Magnet_Count").Value;

@@ -217,18 +217,24 @@ namespace Hyperion.Tests
             LoggingSession s = Shown(dlg);
             Assert.Equal(15, RightClick(dlg, true).Items.Count);
 
+            // Each conversion marks the session changed, so closing asks to save it.
+            Assert.False(s.isDirty);
             Click(dlg, "convertFromFahrenheitToCelciusToolStripMenuItem");
             Assert.Equal(100f, s.Samples[2].Temp1SI, 3);
             Assert.Equal(100f, s.Samples[2].TempAmbientSI, 3);
             Assert.Equal("100.00", Cell(dlg, 2, 8));
+            Assert.True(s.isDirty); s.isDirty = false;
             Click(dlg, "convertFromKelvinToCelciusToolStripMenuItem");
             Assert.Equal(-173.15f, s.Samples[2].Temp3SI, 3);
+            Assert.True(s.isDirty); s.isDirty = false;
 
             // 20 feet are 6 m, 6 yards are 5 m.
             Click(dlg, "convertFromFeetToMetersToolStripMenuItem");
             Assert.Equal(6, s.Samples[2].AltitudeSI);
+            Assert.True(s.isDirty); s.isDirty = false;
             Click(dlg, "convertFromYardsToMetersToolStripMenuItem");
             Assert.Equal(5, s.Samples[2].AltitudeSI);
+            Assert.True(s.isDirty);
             Assert.Equal("5", Cell(dlg, 2, 6));
 
             Assert.Equal(10, RightClick(dlg).Items.Count);

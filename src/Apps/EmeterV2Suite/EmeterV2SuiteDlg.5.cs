@@ -118,11 +118,10 @@ namespace Hyperion.Apps.EmeterV2Suite {
 		// tag lookup.
 		if( lsTemp.Filename.IndexOf( ".log" ) == -1) { return; }
 
-		// Replace changes every ".log" in the path, not only the extension, so a folder name
-		// containing ".log" yields a different tag path.
-		if( File.Exists( lsTemp.Filename.Replace( ".log", ".tag" ) ) ) {
+		// The tag sits beside the log, with the extension changed to ".tag".
+		if( File.Exists( Path.ChangeExtension( lsTemp.Filename, ".tag" ) ) ) {
 		    ModelHandler modelHandler	= new ModelHandler();
-		    ModelItem modelitem		= modelHandler.LoadModelFile( lsTemp.Filename.Replace( ".log", ".tag" ) );
+		    ModelItem modelitem		= modelHandler.LoadModelFile( Path.ChangeExtension( lsTemp.Filename, ".tag" ) );
 
 		    lbTag_Information.Text	= 	modelitem.modelName + Environment.NewLine + 
 						modelitem.modelDescription + Environment.NewLine + 

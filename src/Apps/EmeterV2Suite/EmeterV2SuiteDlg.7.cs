@@ -461,6 +461,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                         lvLog.Items[i].SubItems[11].Text = m_loggingSessions[index].Samples[i].Temp3.ToString("F");
                     }
                     lvLog.EndUpdate();
+                    m_loggingSessions[index].isDirty = true;
                     updateMainGraph();
                     applyMainGraphSettings();
                 }
@@ -498,6 +499,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                         lvLog.Items[i].SubItems[11].Text = m_loggingSessions[index].Samples[i].Temp3.ToString("F");
                     }
                     lvLog.EndUpdate();
+                    m_loggingSessions[index].isDirty = true;
                     updateMainGraph();
                     applyMainGraphSettings();
                 }
@@ -527,6 +529,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                         lvLog.Items[i].SubItems[6].Text = m_loggingSessions[index].Samples[i].Altitude.ToString();
                     }
                     lvLog.EndUpdate();
+                    m_loggingSessions[index].isDirty = true;
                     updateMainGraph();
                     applyMainGraphSettings();
                 }
@@ -556,6 +559,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                         lvLog.Items[i].SubItems[6].Text = m_loggingSessions[index].Samples[i].Altitude.ToString();
                     }
                     lvLog.EndUpdate();
+                    m_loggingSessions[index].isDirty = true;
                     updateMainGraph();
                     applyMainGraphSettings();
                 }
@@ -581,17 +585,15 @@ namespace Hyperion.Apps.EmeterV2Suite
                 {
                     if (this.m_loggingSessions[i].ID == (int)this.tscbSessions.ComboBox.SelectedValue)
                     {
-                        // The tag file sits beside the log, with the name taken from the log file
-                        // by replacing ".log" with ".tag". Every occurrence of ".log" in the path
-                        // is replaced.
-                        handler.SaveModelAs(modelselectdlg.SelectedModel, this.m_loggingSessions[i].Filename.Replace(".log", ".tag"));
+                        // The tag file sits beside the log, with the log file's extension
+                        // changed to ".tag".
+                        handler.SaveModelAs(modelselectdlg.SelectedModel, System.IO.Path.ChangeExtension(this.m_loggingSessions[i].Filename, ".tag"));
                         CheckTagFile(this.m_loggingSessions[i]);
                         break;
                     }
                 }
-                // The dialog is disposed only when OK is chosen. The same applies in tsbTag_Click.
-                modelselectdlg.Dispose();
             }
+            modelselectdlg.Dispose();
         }
 
         private void removeAModelToolStripMenuItem_Click(object sender, EventArgs e)
@@ -622,13 +624,13 @@ namespace Hyperion.Apps.EmeterV2Suite
                 {
                     if (this.m_loggingSessions[i].ID == (int)this.tscbSessions.ComboBox.SelectedValue)
                     {
-                        handler.SaveModelAs(modelselectdlg.SelectedModel, this.m_loggingSessions[i].Filename.Replace(".log", ".tag"));
+                        handler.SaveModelAs(modelselectdlg.SelectedModel, System.IO.Path.ChangeExtension(this.m_loggingSessions[i].Filename, ".tag"));
                         CheckTagFile(this.m_loggingSessions[i]);
                         break;
                     }
                 }
-                modelselectdlg.Dispose();
             }
+            modelselectdlg.Dispose();
         }
 
         private void lvLog_MouseUp(object sender, MouseEventArgs e)
