@@ -222,7 +222,8 @@ namespace Hyperion.Tests
         [Fact]
         public void SaveAsAsksForNameAndTakesTheTagAlong()
         {
-            string dir = Ui.TempDir();
+            // A folder whose name holds the log extension text keeps its name in the tag's path.
+            string dir = Directory.CreateDirectory(Path.Combine(Ui.TempDir(), "field.logs")).FullName;
             string a = Ui.WriteLog(Path.Combine(dir, "a.log"), 3);
             new ModelHandler().SaveModelAs(new ModelItem { modelName = "Glider", poleCount = 2, gearRatio = 1 }, Path.Combine(dir, "a.tag"));
             var dlg = Ui.MainWindow();

@@ -398,13 +398,12 @@ namespace Hyperion.IO.Serial.RDU
             // Auto-Save the TAGS if present.
             try
             {
-                // Tag paths come from replacing ".log" text, so a name without ".log" maps to
-                // itself.
-                if (System.IO.File.Exists(m_filename.Replace(".log", ".tag")))
+                // The tag sits beside the log, with the extension changed to ".tag".
+                if (System.IO.File.Exists(Path.ChangeExtension(m_filename, ".tag")))
                 {
-                    if (!System.IO.File.Exists(filename.Replace(".log", ".tag")))
+                    if (!System.IO.File.Exists(Path.ChangeExtension(filename, ".tag")))
                     {
-                        System.IO.File.Copy(m_filename.Replace(".log", ".tag"), filename.Replace(".log", ".tag"));
+                        System.IO.File.Copy(Path.ChangeExtension(m_filename, ".tag"), Path.ChangeExtension(filename, ".tag"));
                     }
                 }
             }
