@@ -261,13 +261,16 @@ namespace Hyperion.Tests
                 d.BeginInvoke((Action)delegate
                 {
                     Ui.Get<Button>(d, "btnSave").PerformClick();
+                    // A number too large for a scale is refused the same way.
+                    Ui.Get<TextBox>(d, "txtScaleMax7").Text = "99999999999";
+                    Ui.Get<Button>(d, "btnSave").PerformClick();
                     Ui.Get<Button>(d, "btnCancel").PerformClick();
                 });
-            }), Ui.Press(DialogResult.OK));
+            }), Ui.Press(DialogResult.OK), Ui.Press(DialogResult.OK));
             Ui.Call(dlg, "btnGraphSettings_Click", null, EventArgs.Empty);
             Ui.Done();
-            Assert.Single(Ui.Messages);
-            Assert.Contains("error", Ui.Messages[0]);
+            Assert.Equal(2, Ui.Messages.Count);
+            Assert.All(Ui.Messages, m => Assert.Contains("error", m));
 
             // Drawn again, the graph still has the old axes, and nothing was written.
             Ui.Call(dlg, "updateMainGraph");

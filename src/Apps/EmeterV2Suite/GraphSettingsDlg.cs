@@ -370,14 +370,15 @@ namespace Hyperion.Apps.EmeterV2Suite
             catch (ArgumentException)
             {
                 // Convert.ToInt32 throws FormatException for text that is not an integer, such as
-                // "1.5" or "abc". Both catch blocks show the same message.
+                // "1.5" or "abc", and OverflowException for one outside the 32-bit range. Both catch
+                // blocks show the same message.
                 MessageBox.Show("You have an error in one of the entered values.\n\nPlease check that only numbers has been entered.",
                    "Error in entered values", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // Returning here skips setting DialogResult, so the form stays open for the user
                 // to correct the value.
                 return;
             }
-            catch (FormatException)
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
             {
                 MessageBox.Show("You have an error in one of the entered values.\n\nPlease check that only numbers has been entered.",
                    "Error in entered values", MessageBoxButtons.OK, MessageBoxIcon.Error);
