@@ -34,7 +34,7 @@ namespace Hyperion.Apps.EmeterV2Suite
         {
             get
             {
-                if (m_yAxisList != null && m_yAxisList[0] != null)
+                if (m_yAxisList != null && m_yAxisList.Count > 0 && m_yAxisList[0] != null)
                 {
                     return m_yAxisList[0];
                 }
@@ -43,20 +43,21 @@ namespace Hyperion.Apps.EmeterV2Suite
 
             set
             {
-                if (m_yAxisList != null && m_yAxisList[0] != null)
+                if (m_yAxisList != null && m_yAxisList.Count > 0 && m_yAxisList[0] != null)
                 {
                     m_yAxisList[0] = value;
                 }
                 else
                 {
                     // was null, just set [0] to value
-                    if (m_yAxisList != null)
+                    if (m_yAxisList != null && m_yAxisList.Count > 0)
                     {
                         m_yAxisList[0] = value;
                     }
                     else
                     {
-                        m_yAxisList = new List<AxisSelection>();
+                        // No slots yet: the eight are made, the other seven null (designer defaults).
+                        m_yAxisList = new List<AxisSelection>(new AxisSelection[8]);
                         m_yAxisList[0] = value;
                     }
                 }
@@ -95,7 +96,7 @@ namespace Hyperion.Apps.EmeterV2Suite
             // Default horizontal value if the caller sets nothing.
             m_xAxis = new AxisSelection(ValueGroup.Timer);
             // The capacity of 8 only reserves space; the list is still empty here, so a caller
-            // must fill it before the dialog loads.
+            // must fill it (or set YAxis, which makes the eight slots) before the dialog loads.
             m_yAxisList = new List<AxisSelection>(8);
 
             List<AxisSelection> xAxisSelections = new List<AxisSelection>();
