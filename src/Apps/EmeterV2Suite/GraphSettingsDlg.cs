@@ -509,13 +509,15 @@ namespace Hyperion.Apps.EmeterV2Suite
         /// </summary>
         private Color ShowColorSelector(Color currentColor)
         {
-            ColorDialog cDialog = new ColorDialog();
-            cDialog.Color = currentColor;
+            using (ColorDialog cDialog = new ColorDialog())
+            {
+                cDialog.Color = currentColor;
 
-            if (cDialog.ShowDialog() == DialogResult.OK)
-                return cDialog.Color;
-            else
-                return currentColor;
+                if (cDialog.ShowDialog() == DialogResult.OK)
+                    return cDialog.Color;
+                else
+                    return currentColor;
+            }
         }
 
         /// <summary>
@@ -680,11 +682,12 @@ namespace Hyperion.Apps.EmeterV2Suite
 
         /// <summary>
         /// Index 0 is the NotUsed entry in the lists for series 1 to 7. For such a row, the
-        /// Advanced tab shows "Not used" and auto scale cannot be toggled.
+        /// Advanced tab shows "Not used" and auto scale cannot be toggled. The list of series 0
+        /// has no NotUsed entry, so its row tests the value.
         /// </summary>
         private void cbYAxis0_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (cbYAxis0.SelectedIndex != 0)
+            if (!ValueGroup.NotUsed.Equals(cbYAxis0.SelectedValue))
             {
                 // Mirrors the chosen caption onto the Advanced tab, so each scale row shows which
                 // series it belongs to.
