@@ -165,6 +165,7 @@ namespace Hyperion.Apps.EmeterV2Suite
 			// so a web address opens in the default browser.
 			myProcess.StartInfo.FileName = llblWebsite.Text;
 			myProcess.Start();		
+			myProcess.Dispose();
 		}
 
     private void AboutDlg_Load(object sender, System.EventArgs e)
@@ -178,6 +179,7 @@ namespace Hyperion.Apps.EmeterV2Suite
 			// Same shell start as the website link, using this label's text.
 			myProcess.StartInfo.FileName = llblContributor.Text;
 			myProcess.Start();		
+			myProcess.Dispose();
 		}
 	}
 }
