@@ -31,6 +31,9 @@ namespace Hyperion.Apps.EmeterV2Suite
     {
       if (disposing)
       {
+        // Detached here too, for a reply that never came.
+        if (m_rdu != null)
+          m_rdu.LCDReceived -= new LCDReceivedEventHandler(m_rdu_LCDReceived);
         if (components != null)
         {
           components.Dispose();
