@@ -89,7 +89,8 @@ namespace Hyperion.Tests
 
         internal static void Connected(EmeterV2SuiteDlg dlg, string version = "2.12")
         {
-            Assert.True(Ui.Wait(() => Status(dlg) == "Connected to RDU v." + version), Status(dlg));
+            // A port search tries every port first, so up to 10 s.
+            Assert.True(Ui.Wait(() => Status(dlg) == "Connected to RDU v." + version, 10000), Status(dlg));
         }
 
         internal static readonly string[] STORED = { "COMPort", PORT, "AutoDetectPort", "false" };

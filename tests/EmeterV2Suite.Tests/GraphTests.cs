@@ -139,6 +139,7 @@ namespace Hyperion.Tests
                 Ui.Get<Button>(single, "btnSave").PerformClick();
                 Assert.Equal(8, single.YAxisList.Count);
                 Assert.Equal(ValueGroup.RPM, single.YAxis.SelectedValueGroup);
+                single.Dispose();
             }
             finally
             {
