@@ -909,8 +909,9 @@ namespace Hyperion.IO.Serial.RDU
                         {
                             pollThread = new Thread(testConnection.Hello);
                             pollThread.Start();
-                            // If thread has not started yet, wait for it
-                            while (!pollThread.IsAlive)
+                            // If thread has not started yet, wait for it (a Hello on a port that
+                            // fails to open can end before this is first checked)
+                            while ((pollThread.ThreadState & ThreadState.Unstarted) != 0)
                             {
                                 System.Threading.Thread.Sleep(100);
                             }
