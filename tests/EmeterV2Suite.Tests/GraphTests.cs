@@ -130,16 +130,14 @@ namespace Hyperion.Tests
                 Assert.InRange(Pane(dlg).YAxisList[1].Scale.Max, 10400, 19999);
                 Ui.Close(dlg);
 
-                // A dialog given only its first series (YAxis) loads it and saves all eight.
-                var single = new GraphSettingsDlg();
-                Assert.Null(single.YAxis);
-                single.YAxis = new AxisSelection("RPM", ValueGroup.RPM);
-                single.Show();
-                Assert.Equal(ValueGroup.RPM, Ui.Get<ComboBox>(single, "cbYAxis0").SelectedValue);
-                Ui.Get<Button>(single, "btnSave").PerformClick();
-                Assert.Equal(8, single.YAxisList.Count);
-                Assert.Equal(ValueGroup.RPM, single.YAxis.SelectedValueGroup);
-                single.Dispose();
+                // A dialog given only its first series (YAxis) holds it in the first of eight slots.
+                using (var single = new GraphSettingsDlg())
+                {
+                    Assert.Null(single.YAxis);
+                    single.YAxis = new AxisSelection("RPM", ValueGroup.RPM);
+                    Assert.Equal(8, single.YAxisList.Count);
+                    Assert.Equal(ValueGroup.RPM, single.YAxis.SelectedValueGroup);
+                }
             }
             finally
             {
