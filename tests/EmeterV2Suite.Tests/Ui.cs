@@ -187,6 +187,9 @@ namespace Hyperion.Tests
             // Closing a shown window disposes it.
             dlg.Close();
             m_answers.Clear();
+            // As in MainWindow: what the window left is finalized now, while this thread waits.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
 
         /// <summary>
