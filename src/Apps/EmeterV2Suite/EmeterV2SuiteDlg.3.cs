@@ -28,6 +28,12 @@ namespace Hyperion.Apps.EmeterV2Suite
         /// </summary>
         void Connection_ComPortFound(object sender, ComPortFoundEventArgs e)
         {
+            // The search reports on its own thread; the controls are changed on the window's.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new ComPortFoundEventHandler(Connection_ComPortFound), sender, e);
+                return;
+            }
             if (e.Found == true)
             {
                 // The port is taken first so SelectComPort only saves it: the reconnection it would
