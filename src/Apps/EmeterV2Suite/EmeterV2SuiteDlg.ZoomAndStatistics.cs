@@ -309,8 +309,8 @@ namespace Hyperion.Apps.EmeterV2Suite
 						break;
 					}
 				}
-				double startTimer = 0; double minTimer = 0;
-				int startAlt = 0; int maxAlt = 0;
+				double startTimer = 0; double endTimer = 0;
+				int startAlt = 0; int endAlt = 0;
 				bool startTimerFound = false;
 
 				// Selection order gives the first selected sample as the start and the last as the
@@ -324,35 +324,35 @@ namespace Hyperion.Apps.EmeterV2Suite
 						startTimerFound = true;
 					}
 
-					minTimer = m_loggingSessions[sessionIndex].Samples[item.Index].Timer;
-					maxAlt = m_loggingSessions[sessionIndex].Samples[item.Index].Altitude;
+					endTimer = m_loggingSessions[sessionIndex].Samples[item.Index].Timer;
+					endAlt = m_loggingSessions[sessionIndex].Samples[item.Index].Altitude;
 				}
 				
 				
 				double ClimbRate = 0 ;
 				// Zero or negative elapsed time, such as one selected sample, leads to the "select
 				// more samples" message rather than a division by zero.
-				if (( minTimer - startTimer) > 0)
+				if (( endTimer - startTimer) > 0)
 				{
 					if ( m_altUnit =="meters" )
 					{
 						// Altitude is taken to be in meters, so the meters case uses it as is and
 						// the other units convert the difference; e.g. 20 m over 10 s gives 2 m/s.
-						ClimbRate = (maxAlt - startAlt) / (minTimer - startTimer);
+						ClimbRate = (endAlt - startAlt) / (endTimer - startTimer);
 						MessageBox.Show("The average climbrate during the selected period was:\n\n"+ ClimbRate.ToString("N") + " m/s", "Climbrate during selection");
 					}
 					else
 					{
  						if ( m_altUnit =="feet" )
 						{
-							ClimbRate = (Conversion.MetersToFeet(Convert.ToSingle(maxAlt - startAlt))) / (minTimer - startTimer);
+							ClimbRate = (Conversion.MetersToFeet(Convert.ToSingle(endAlt - startAlt))) / (endTimer - startTimer);
 							MessageBox.Show("The average climbrate during the selected period was:\n\n"+ ClimbRate.ToString("N") + " feet/s", "Climbrate during selection");
 						} else
 						{
 							// For any unit other than meters, feet or yards, nothing is shown.
 							if ( m_altUnit =="yards" )
 							{
-								ClimbRate = (Conversion.MetersToYards(Convert.ToSingle(maxAlt - startAlt))) / (minTimer - startTimer);
+								ClimbRate = (Conversion.MetersToYards(Convert.ToSingle(endAlt - startAlt))) / (endTimer - startTimer);
 								MessageBox.Show("The average climbrate during the selected period was:\n\n"+ ClimbRate.ToString("N") + " yards/s", "Climbrate during selection");
 							}
 						}
