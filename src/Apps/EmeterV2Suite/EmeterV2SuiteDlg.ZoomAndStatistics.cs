@@ -44,19 +44,19 @@ namespace Hyperion.Apps.EmeterV2Suite
 			zgcMainGraph.AxisChange();
 
 			// Calculate the full range of the axis
-			double Ratio = zgcMainGraph.GraphPane.XAxis.Scale.Max - zgcMainGraph.GraphPane.XAxis.Scale.Min;
+			double fullRange = zgcMainGraph.GraphPane.XAxis.Scale.Max - zgcMainGraph.GraphPane.XAxis.Scale.Min;
 
 			// Set XAxis Manually
 			zgcMainGraph.GraphPane.XAxis.Scale.MaxAuto = false;
 			// Restores the zoom the user chose, overwriting the auto-scaled extent used to compute
-			// Ratio.
+			// fullRange.
 			zgcMainGraph.GraphPane.XAxis.Scale.Min = oldMin;
 			zgcMainGraph.GraphPane.XAxis.Scale.Max = oldMax;
 			zgcMainGraph.AxisChange();
 
 			// Update the trackbar to reflect the procentrange
-			double MyProcent = Math.Round((oldMax - oldMin) / Ratio * 100);
-			// Ratio is the full auto-scaled X span, so this is the visible share of the whole
+			double MyProcent = Math.Round((oldMax - oldMin) / fullRange * 100);
+			// fullRange is the full auto-scaled X span, so this is the visible share of the whole
 			// session in percent; e.g. a 30 s window over 120 s gives 25. It is clamped because
 			// assigning a TrackBar value outside Minimum..Maximum throws.
 			if (tbGraphScale.Minimum > (Int32)MyProcent)
