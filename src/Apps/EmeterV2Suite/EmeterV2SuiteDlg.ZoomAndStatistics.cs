@@ -116,7 +116,7 @@ namespace Hyperion.Apps.EmeterV2Suite
 						// Convert.ToInt32 parses those strings, so it throws if they were
 						// formatted with decimals.
 						double mMahDiff = Convert.ToInt32(FindColumMaxRange(m_yAxes[cnt].SelectedValueGroup, zgcMainGraph.GraphPane.XAxis.Scale.Min, zgcMainGraph.GraphPane.XAxis.Scale.Max)) - Convert.ToInt32(FindColumMinRange(m_yAxes[cnt].SelectedValueGroup, zgcMainGraph.GraphPane.XAxis.Scale.Min, zgcMainGraph.GraphPane.XAxis.Scale.Max));
-						Decimal m_Time = 0;
+						Decimal windowSeconds = 0;
 						strText = strText + (m_yAxes[cnt].AxisName.ToString()+":").PadRight(24) + FindColumMinRange(m_yAxes[cnt].SelectedValueGroup, zgcMainGraph.GraphPane.XAxis.Scale.Min, zgcMainGraph.GraphPane.XAxis.Scale.Max).PadLeft(8) + "   " + FindColumMaxRange(m_yAxes[cnt].SelectedValueGroup, zgcMainGraph.GraphPane.XAxis.Scale.Min, zgcMainGraph.GraphPane.XAxis.Scale.Max).PadLeft(8) + "   "+ FindColumAvgRange(m_yAxes[cnt].SelectedValueGroup, zgcMainGraph.GraphPane.XAxis.Scale.Min, zgcMainGraph.GraphPane.XAxis.Scale.Max).PadLeft(8);
 						for (int SesCnt=0;SesCnt<m_loggingSessions.Count;SesCnt++)
 						{
@@ -128,10 +128,10 @@ namespace Hyperion.Apps.EmeterV2Suite
 									case SampleRate.FourHz:
 										// Points divided by samples per second gives seconds, e.g.
 										// 10 points at 4 Hz give 2.5 s.
-										m_Time = (Decimal)(mMaxPoint-mMinPoint)/4 ;
+										windowSeconds = (Decimal)(mMaxPoint-mMinPoint)/4 ;
 										break;
 									case SampleRate.TwoHz:
-										m_Time = (Decimal)(mMaxPoint-mMinPoint)/2 ;
+										windowSeconds = (Decimal)(mMaxPoint-mMinPoint)/2 ;
 										break;
 								}
 								// Only the first session matching the combo selection is used.
@@ -139,17 +139,17 @@ namespace Hyperion.Apps.EmeterV2Suite
 							}
 						}
 						// For rates other than four and two Hz, or windows with no points,
-						// m_Time stays 0 and the line ends without a rate, so the division below
+						// windowSeconds stays 0 and the line ends without a rate, so the division below
 						// is never by zero.
-						if (m_Time != 0)
+						if (windowSeconds != 0)
 						{
 							NumberFormatInfo nfi1 = new NumberFormatInfo();
 							nfi1.NumberGroupSeparator = "";
 							nfi1.NumberDecimalDigits = 0;
 							nfi1.CurrencyDecimalDigits = 0;
-							// Dividing by m_Time/60 turns seconds into minutes; e.g. 300 mAh over
+							// Dividing by windowSeconds/60 turns seconds into minutes; e.g. 300 mAh over
 							// 120 s gives 300 / 2 = 150 mAh/minute.
-							strText = strText + "   (" + Convert.ToString(Decimal.Round((Decimal)mMahDiff/(m_Time/60),0),nfi1) + " mah/minute)" + Environment.NewLine;
+							strText = strText + "   (" + Convert.ToString(Decimal.Round((Decimal)mMahDiff/(windowSeconds/60),0),nfi1) + " mah/minute)" + Environment.NewLine;
 						}
 						else { strText = strText + Environment.NewLine; }
 					}
