@@ -38,8 +38,8 @@ namespace Hyperion.Apps.EmeterV2Suite
                     // Get Column Value
                     for (int i = minPoint; i <= maxPoint - 1; i++)
                     {
-                        DataSample interpolated = this.m_loggingSessions[index].Samples[i];
-                        double value = this.getColumnValue(interpolated, columnID);
+                        DataSample sample = this.m_loggingSessions[index].Samples[i];
+                        double value = this.getColumnValue(sample, columnID);
 
                         // A single sample with a fractional part switches the whole result to
                         // two-decimal formatting. Only when every sample is whole is the average
