@@ -195,13 +195,13 @@ namespace Hyperion.Apps.EmeterV2Suite
         private void cutToBeginningOfFileToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             int index = -1;
-            int rem = 0;
+            int sessionIndex = 0;
             for (int i = 0; i < this.m_loggingSessions.Count; i++)
             {
                 if (this.m_loggingSessions[i].ID == (int)this.tscbSessions.ComboBox.SelectedValue)
                 {
-                    // rem stays 0 if no ID matches, so the first session would be trimmed.
-                    rem = i;
+                    // sessionIndex stays 0 if no ID matches, so the first session would be trimmed.
+                    sessionIndex = i;
                     break;
                 }
             }
@@ -220,13 +220,13 @@ namespace Hyperion.Apps.EmeterV2Suite
                 this.lvLog.BeginUpdate(); //will make the redraw of itens faster
                 for (int k = 0; k < index; k++)
                 {
-                    this.m_loggingSessions[rem].Samples.RemoveAt(0);
+                    this.m_loggingSessions[sessionIndex].Samples.RemoveAt(0);
                     // Each removal shifts the list up by one, so index 0 is always the next row to
                     // drop.
                     this.lvLog.Items[0].Remove();//always the first one
                 }
                 this.lvLog.EndUpdate();
-                this.m_loggingSessions[rem].isDirty = true;
+                this.m_loggingSessions[sessionIndex].isDirty = true;
                 this.updateMainGraph();
                 this.applyMainGraphSettings();
             }
