@@ -304,7 +304,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                     {
                         // Axes whose value group is 0 are skipped, meaning nothing is plotted on
                         // them.
-                        if (this.m_yAxes[yAxis] != null && ((int)m_yAxes[yAxis].SelectedValueGroup) != 0)
+                        if (this.m_yAxes[yAxis] != null && m_yAxes[yAxis].SelectedValueGroup != ValueGroup.NotUsed)
                         {
                             CurveItem curve;
 
