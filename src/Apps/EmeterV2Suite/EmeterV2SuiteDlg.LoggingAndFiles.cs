@@ -618,12 +618,12 @@ namespace Hyperion.Apps.EmeterV2Suite
 
          while ((inLine = inFile.ReadLine()) != null)
          {
-            string[] tempArr = inLine.Split(' ');
+            string[] fields = inLine.Split(' ');
 
 				// A new session begins on a 31-field line whose second field is "1", or on a
 				// 13-field line whose tenth field is "1"; fields are split on single spaces, so
 				// extra spaces change the count and the line is not matched.
-				if (tempArr.Length == 31 && tempArr[1] == "1")
+				if (fields.Length == 31 && fields[1] == "1")
             {
                if (outFile != null)
                {
@@ -634,7 +634,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                outFile = File.CreateText(Path.GetTempPath() + "\\EagleTreeTmp-" + sessionCount.ToString() + ".txt");
                sessionCount++;
             }
-				else if (tempArr.Length == 13 && tempArr[9] == "1")
+				else if (fields.Length == 13 && fields[9] == "1")
 				{
 					if (outFile != null)
 					{
