@@ -107,21 +107,21 @@ namespace Hyperion.Apps.EmeterV2Suite {
         /// into the correction inputs. Sessions with no file name, and FDR files, leave the labels
         /// untouched only in the FDR case; a null name clears them.
         /// </summary>
-        private void CheckTagFile( LoggingSession lsTemp )
+        private void CheckTagFile( LoggingSession session )
         {
-    	    if( lsTemp.Filename != null ) {
+    	    if( session.Filename != null ) {
 	    	// FDR files return early without clearing, so the labels from the previous session
 	    	// stay shown.
-	    	if( lsTemp.Filename.ToLower().IndexOf( ".fdr" ) >= 0 ) {return;}
+	    	if( session.Filename.ToLower().IndexOf( ".fdr" ) >= 0 ) {return;}
 				
 		// This check is case sensitive, unlike the FDR test, so a name ending in ".LOG" gets no
 		// tag lookup.
-		if( lsTemp.Filename.IndexOf( ".log" ) == -1) { return; }
+		if( session.Filename.IndexOf( ".log" ) == -1) { return; }
 
 		// The tag sits beside the log, with the extension changed to ".tag".
-		if( File.Exists( Path.ChangeExtension( lsTemp.Filename, ".tag" ) ) ) {
+		if( File.Exists( Path.ChangeExtension( session.Filename, ".tag" ) ) ) {
 		    ModelHandler modelHandler	= new ModelHandler();
-		    ModelItem modelitem		= modelHandler.LoadModelFile( Path.ChangeExtension( lsTemp.Filename, ".tag" ) );
+		    ModelItem modelitem		= modelHandler.LoadModelFile( Path.ChangeExtension( session.Filename, ".tag" ) );
 
 		    lbTag_Information.Text	= 	modelitem.modelName + Environment.NewLine + 
 						modelitem.modelDescription + Environment.NewLine + 
