@@ -183,9 +183,9 @@ namespace Hyperion.Apps.EmeterV2Suite
 		{
 			// The handler is attached before the check starts, so a completion raised during
 			// CheckForNewVersion is not missed.
-			UpdateManager mUC = new UpdateManager("EmeterV2Suite", Assembly.GetExecutingAssembly().GetName().Version);
-			mUC.UpdateCheckComplete += new UpdateCheckCompleteEventHandler(userChecker_UpdateCheckComplete);
-			mUC.CheckForNewVersion();
+			UpdateManager userChecker = new UpdateManager("EmeterV2Suite", Assembly.GetExecutingAssembly().GetName().Version);
+			userChecker.UpdateCheckComplete += new UpdateCheckCompleteEventHandler(userChecker_UpdateCheckComplete);
+			userChecker.CheckForNewVersion();
 		}
 
 		private void userChecker_UpdateCheckComplete(object sender, UpdateCheckCompletedEventArgs e)
