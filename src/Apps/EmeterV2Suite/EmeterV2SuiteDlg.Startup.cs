@@ -53,14 +53,14 @@ namespace Hyperion.Apps.EmeterV2Suite {
                         System.Globalization.NumberFormatInfo provider = new System.Globalization.NumberFormatInfo();
                         provider.NumberDecimalSeparator = ".";
 
-                        Prop tempProp = new Prop(
+                        Prop prop = new Prop(
                             float.Parse(result[3], provider),
                             float.Parse(result[4], provider),
                             float.Parse(result[1], provider),
                             float.Parse(result[2], provider));
-                        tempProp.Name = result[0].TrimEnd(' ');
+                        prop.Name = result[0].TrimEnd(' ');
 
-                        this.toolStripComboProp.Items.Add(tempProp);
+                        this.toolStripComboProp.Items.Add(prop);
                     }
                 }
 
@@ -212,71 +212,71 @@ namespace Hyperion.Apps.EmeterV2Suite {
             try {
                 GraphConfiguration conf = _settings.ReadGraphConf();
 
-                String tempString = "";
+                String axisName = "";
 
                 m_xAxis = new AxisSelection(conf.XAxes[0].ValueGroup);
                 m_yAxes = new List<AxisSelection>();
                 for (int i = 0; i < 8; i++) {
-                    tempString = "";
+                    axisName = "";
 
                     switch (conf.YAxes[i].ValueGroup) {
                         case ValueGroup.NotUsed:
-                            tempString = LocalizedStrings.Graphing_Axes_NotUsed_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_NotUsed_Caption;
                             break;
                         case ValueGroup.Voltage:
-                            tempString = LocalizedStrings.Graphing_Axes_Voltage_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_Voltage_Caption;
                             break;
                         case ValueGroup.Current:
-                            tempString = LocalizedStrings.Graphing_Axes_Current_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_Current_Caption;
                             break;
                         case ValueGroup.Timer:
-                            tempString = LocalizedStrings.Graphing_Axes_Timer_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_Timer_Caption;
                             break;
                         case ValueGroup.ChargeIn:
-                            tempString = LocalizedStrings.Graphing_Axes_ChargeIn_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_ChargeIn_Caption;
                             break;
                         case ValueGroup.ChargeOut:
-                            tempString = LocalizedStrings.Graphing_Axes_ChargeOut_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_ChargeOut_Caption;
                             break;
                         case ValueGroup.Effect:
-                            tempString = LocalizedStrings.Graphing_Axes_Effect_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_Effect_Caption;
                             break;
                         case ValueGroup.RPM:
-                            tempString = LocalizedStrings.Graphing_Axes_RPM_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_RPM_Caption;
                             break;
                         case ValueGroup.Throttle:
-                            tempString = LocalizedStrings.Graphing_Axes_Throttle_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_Throttle_Caption;
                             break;
                         case ValueGroup.Altitude:
-                            tempString = LocalizedStrings.Graphing_Axes_Altitude_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_Altitude_Caption;
                             break;
                         case ValueGroup.TempAmbient:
-                            tempString = LocalizedStrings.Graphing_Axes_TempAmbient_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_TempAmbient_Caption;
                             break;
                         case ValueGroup.Temp1:
-                            tempString = LocalizedStrings.Graphing_Axes_Temp1_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_Temp1_Caption;
                             break;
                         case ValueGroup.Temp2:
-                            tempString = LocalizedStrings.Graphing_Axes_Temp2_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_Temp2_Caption;
                             break;
                         case ValueGroup.Temp3:
-                            tempString = LocalizedStrings.Graphing_Axes_Temp3_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_Temp3_Caption;
                             break;
                         case ValueGroup.SampleNumber:
-                            tempString = LocalizedStrings.Graphing_Axes_SampleNumber_Caption;
+                            axisName = LocalizedStrings.Graphing_Axes_SampleNumber_Caption;
                             break;
                         case ValueGroup.Efficiency:
-                            tempString = "Efficiency";
+                            axisName = "Efficiency";
                             break;
                         case ValueGroup.Thrust:
-                            tempString = "Thrust";
+                            axisName = "Thrust";
                             break;
 
                         default:
-                            tempString = "";
+                            axisName = "";
                             break;
                     }
-                    m_yAxes.Add(new AxisSelection(tempString, conf.YAxes[i].ValueGroup, conf.YAxes[i].Color, conf.YAxes[i].Symbol, conf.YAxes[i].AutoScale, Convert.ToInt32(conf.YAxes[i].ScaleMin), Convert.ToInt32(conf.YAxes[i].ScaleMax)));
+                    m_yAxes.Add(new AxisSelection(axisName, conf.YAxes[i].ValueGroup, conf.YAxes[i].Color, conf.YAxes[i].Symbol, conf.YAxes[i].AutoScale, Convert.ToInt32(conf.YAxes[i].ScaleMin), Convert.ToInt32(conf.YAxes[i].ScaleMax)));
                 }
                 if (conf.ShowMinMaxAvg.Value == "true")
                     m_showMinMaxAvg = true;
@@ -361,35 +361,35 @@ namespace Hyperion.Apps.EmeterV2Suite {
 
         void m_rdu_LiveSampleReceived(object sender, LiveSampleReceivedEventArgs e) {
 
-            DataSample tempSample = null;
+            DataSample sample = null;
             try {
-                tempSample = new DataSample(e.SampleData);
+                sample = new DataSample(e.SampleData);
             } catch (IncorrectPacketLengthException) {
-                string tempC = "";
+                string packetStr = "";
                 for (int i = 0; i < (e.SampleData.Length); i++) {
-                    tempC += "0x" + e.SampleData[i].ToString("X2") + " ";
+                    packetStr += "0x" + e.SampleData[i].ToString("X2") + " ";
                 }
             } catch (ChecksumErrorException) {
-                string tempC = "";
+                string packetStr = "";
                 for (int i = 0; i < (e.SampleData.Length); i++) {
-                    tempC += "0x" + e.SampleData[i].ToString("X2") + " ";
+                    packetStr += "0x" + e.SampleData[i].ToString("X2") + " ";
                 }
             } catch (Exception) {
-                string tempC = "";
+                string packetStr = "";
                 for (int i = 0; i < (e.SampleData.Length); i++) {
-                    tempC += "0x" + e.SampleData[i].ToString("X2") + " ";
+                    packetStr += "0x" + e.SampleData[i].ToString("X2") + " ";
                 }
             }
             // A packet that failed to parse is dropped.
-            if (tempSample == null)
+            if (sample == null)
                 return;
 
             // Store new sample if recording
             if (m_loggingSessions.Count > 0)
-                m_loggingSessions[m_loggingSessions.Count - 1].AddSample(tempSample);
+                m_loggingSessions[m_loggingSessions.Count - 1].AddSample(sample);
 
             // Update live view interface
-            this.UpdateLiveInterface(tempSample);
+            this.UpdateLiveInterface(sample);
 
             // to reduce memory usage, force a Garbage Collector cleanup
             GC.Collect();
