@@ -88,7 +88,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                 // each min and max; this relies on voltage, RPM, power and current never being
                 // negative.
                 float minVoltage = -1, maxVoltage = -1, totalVoltage = 0, minRPM = -1, maxRPM = -1, totalRPM = 0, minEffect = -1, maxEffect = -1, totalEffect = 0, minCurrent = -1, maxCurrent = -1, totalCurrent = 0;
-                for (int i = (int)(m_loggingSessions[m_loggingSessions.Count - 1].Samples.Count - nSamples); i < (int)(m_loggingSessions[m_loggingSessions.Count - 1].Samples.Count); i++)
+                for (int i = m_loggingSessions[m_loggingSessions.Count - 1].Samples.Count - nSamples; i < m_loggingSessions[m_loggingSessions.Count - 1].Samples.Count; i++)
                 {
                     // record for voltage
                     if (m_loggingSessions[m_loggingSessions.Count-1].Samples[i].Voltage < minVoltage || minVoltage < 0)

@@ -294,7 +294,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                 {
                     if ((int)m_dtLoggingSessions.Rows[i]["ID"] == (int)tscbSessions.ComboBox.SelectedValue)
                     {
-                        m_dtLoggingSessions.Rows[i]["SessionName"] = SessionName as string;
+                        m_dtLoggingSessions.Rows[i]["SessionName"] = SessionName;
                         break;
                     }
                 }
@@ -309,7 +309,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                         // Picking a session writes its own name back here, which is no change.
                         if (m_loggingSessions[i].SessionName != SessionName)
                             m_loggingSessions[i].isDirty = true;
-                        m_loggingSessions[i].SessionName = SessionName as string;
+                        m_loggingSessions[i].SessionName = SessionName;
                         break;
                     }
                 }
@@ -335,7 +335,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                         // A session without a comment is shown as an empty box.
                         if ((m_loggingSessions[i].SessionComment ?? "") != SessionComment)
                             m_loggingSessions[i].isDirty = true;
-                        m_loggingSessions[i].SessionComment = SessionComment as string;
+                        m_loggingSessions[i].SessionComment = SessionComment;
                         break;
                     }
                 }
@@ -449,7 +449,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                     {
                         for (int i = 0; i < ports.Length; i++)
                         {
-                            tsddPortSelection.DropDownItems[i + 4].Image = (Image)null;
+                            tsddPortSelection.DropDownItems[i + 4].Image = null;
                         }
                     }
                     tsddPortSelection.DropDownItems[0].Image = Properties.Resources.green_dot;
@@ -480,7 +480,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                                 }
                                 else
                                 {
-                                    tsddPortSelection.DropDownItems[i + 4].Image = (Image)null;
+                                    tsddPortSelection.DropDownItems[i + 4].Image = null;
                                 }
                             }
                         }
