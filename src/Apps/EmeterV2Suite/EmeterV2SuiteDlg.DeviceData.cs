@@ -171,8 +171,8 @@ namespace Hyperion.Apps.EmeterV2Suite
                 // Throttle percentage maps the pulse width linearly between the configured end
                 // points, e.g. 1500 µs with points 1000 and 2000 gives 50 %. Equal end points
                 // divide by zero.
-                float tempPercentage = ((float)data.ThrottlePW - (float)m_throttleMinPoint) / ((float)m_throttleMaxPoint - (float)m_throttleMinPoint) * 100f;
-                lblThrottlePW.Text = tempPercentage.ToString() + " %";
+                float throttlePercentage = ((float)data.ThrottlePW - (float)m_throttleMinPoint) / ((float)m_throttleMaxPoint - (float)m_throttleMinPoint) * 100f;
+                lblThrottlePW.Text = throttlePercentage.ToString() + " %";
             }
             if (m_tempUnit == "celcius")
             {
@@ -441,10 +441,10 @@ namespace Hyperion.Apps.EmeterV2Suite
                 Connection.ComPortFound += new ComPortFoundEventHandler(Connection_ComPortFound);
 
                 // open port list search thread and run
-                Thread t = new Thread(new ThreadStart(Connection.AutodetectCOMPort));
+                Thread portSearchThread = new Thread(new ThreadStart(Connection.AutodetectCOMPort));
                 // The search runs on its own thread; results come back through
                 // Connection_ComPortFound.
-                t.Start();
+                portSearchThread.Start();
             }
             catch (Exception ee)
             {
