@@ -492,8 +492,8 @@ namespace Hyperion.Apps.EmeterV2Suite
                             // Reading the firmware version can take a while, so it runs on a
                             // separate thread to keep the form responsive. Replies arrive through
                             // the VersionReceived handler.
-                            Thread rdu_tether = new Thread(m_rdu.GetFirmwareVersion);
-                            rdu_tether.Start();
+                            Thread portConnectionThread = new Thread(m_rdu.GetFirmwareVersion);
+                            portConnectionThread.Start();
                         }
                         else
                         {
@@ -501,8 +501,8 @@ namespace Hyperion.Apps.EmeterV2Suite
                             m_rdu.VersionReceived += new VersionReceivedEventHandler(m_rdu_VersionReceived);
                             m_rdu.LiveSampleReceived += new LiveSampleReceivedEventHandler(m_rdu_LiveSampleReceived);
                             UpdateConnectionStatusInterface(false, "Connecting...");
-                            Thread rdu_tether = new Thread(m_rdu.GetFirmwareVersion);
-                            rdu_tether.Start();
+                            Thread portConnectionThread = new Thread(m_rdu.GetFirmwareVersion);
+                            portConnectionThread.Start();
                         }
                     }
                 }
@@ -518,41 +518,41 @@ namespace Hyperion.Apps.EmeterV2Suite
                 // This flag also covers throttle calibration points and stable duration, since
                 // these change how values are shown. Stable variation and the update check do not
                 // set it, so they cause no redraw.
-                bool m_units_changed = false;
+                bool unitsChanged = false;
                 if (m_tempUnit != setupDlg.TemperatureUnit)
                 {                    
                     m_tempUnit = setupDlg.TemperatureUnit;
-                    m_units_changed = true;
+                    unitsChanged = true;
                 }
 
                 if (m_altUnit != setupDlg.AltitudeUnit)
                 {                    
                     m_altUnit = setupDlg.AltitudeUnit;
-                    m_units_changed = true;
+                    unitsChanged = true;
                 }
                 
                 if (m_throttleUnit != setupDlg.ThrottleUnit)
                 {                    
                     m_throttleUnit = setupDlg.ThrottleUnit;
-                    m_units_changed = true;
+                    unitsChanged = true;
                 }
 
                 if (m_throttleMinPoint != setupDlg.ThrottleMinPoint)
                 {                    
                     m_throttleMinPoint = setupDlg.ThrottleMinPoint;
-                    m_units_changed = true;
+                    unitsChanged = true;
                 }
 
                 if (m_throttleMaxPoint != setupDlg.ThrottleMaxPoint)
                 {                    
                     m_throttleMaxPoint = setupDlg.ThrottleMaxPoint;
-                    m_units_changed = true;
+                    unitsChanged = true;
                 }
 
                 if (m_maxStableDuration != setupDlg.MaxStableDuration)
                 {
                     m_maxStableDuration = setupDlg.MaxStableDuration;
-                    m_units_changed = true;
+                    unitsChanged = true;
                 }
 
                 if (m_maxStableVariation != setupDlg.MaxStableVariation)
@@ -602,7 +602,7 @@ namespace Hyperion.Apps.EmeterV2Suite
                 // Axis unit labels are rebuilt from the current unit settings. An unknown altitude
                 // unit falls back to "m", an unknown temperature unit to "°C", and any throttle
                 // unit other than "percentage" shows "µs".
-                if (m_units_changed == true)
+                if (unitsChanged == true)
                 {
                     for (int i = 0; i < m_yAxes.Count; i++)
                     {
