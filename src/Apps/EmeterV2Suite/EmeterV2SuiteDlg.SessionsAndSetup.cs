@@ -717,8 +717,7 @@ namespace Hyperion.Apps.EmeterV2Suite
 
         private void aboutHyperionRDUToolboxToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            AboutDlg f = new AboutDlg();
-            f.ShowDialog();
+            new AboutDlg().ShowDialog();
         }
     }
 }

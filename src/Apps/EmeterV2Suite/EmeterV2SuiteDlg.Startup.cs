@@ -156,8 +156,7 @@ namespace Hyperion.Apps.EmeterV2Suite {
 
             m_SessionCounter = 0;
             #region Live view start values
-            DataSample s = new Hyperion.IO.Serial.RDU.DataSample();
-            UpdateLiveInterface(s);
+            UpdateLiveInterface(new Hyperion.IO.Serial.RDU.DataSample());
             #endregion
 
             #region Log tab initialization
