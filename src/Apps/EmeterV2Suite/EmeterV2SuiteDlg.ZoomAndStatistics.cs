@@ -464,12 +464,12 @@ namespace Hyperion.Apps.EmeterV2Suite
 			{
 				// The mouse pixel is turned into a 0..1 pane fraction; e.g. Y = 150 on a 300 px
 				// control gives 0.5, a horizontal line across the full width.
-				double _pos = (1/Convert.ToDouble(zgcMainGraph.Height)) * this._Point.Y;
+				double _pos = (1/Convert.ToDouble(zgcMainGraph.Height)) * this._MousePoint.Y;
 				_LineObj = new LineObj(Color.Black,  0,  _pos, 1,  _pos);
 			}
 			else
 			{
-				double _pos = (1 / Convert.ToDouble(zgcMainGraph.Width)) * this._Point.X;
+				double _pos = (1 / Convert.ToDouble(zgcMainGraph.Width)) * this._MousePoint.X;
 				_LineObj = new LineObj(Color.Black,  _pos, 0, _pos, 1);
 			}
 			// PaneFraction coordinates keep the cursor in place whatever the axis scales.
@@ -480,7 +480,7 @@ namespace Hyperion.Apps.EmeterV2Suite
 
 		private bool zgcMainGraph_MouseMoveEvent(ZedGraphControl sender, MouseEventArgs e)
 		{
-			this._Point = e.Location;
+			this._MousePoint = e.Location;
 			if (this._CrosshairCursor)
 			{
 				drawGraphWithCrossHair();

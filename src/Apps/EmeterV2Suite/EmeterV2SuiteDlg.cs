@@ -380,7 +380,7 @@ namespace Hyperion.Apps.EmeterV2Suite
         /// <summary>
         /// This point and the flag below are kept for graph cursor handling.
         /// </summary>
-        private Point _Point;
+        private Point _MousePoint;
         private bool _CrosshairCursor;
 
         /// <summary>
