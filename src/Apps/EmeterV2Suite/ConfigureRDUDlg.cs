@@ -340,8 +340,7 @@ namespace Hyperion.Apps.EmeterV2Suite
     {
       if (cboStartMode.InvokeRequired)
       {
-        UpdateConfigurationInterfaceCallback callbackMethod = new UpdateConfigurationInterfaceCallback(UpdateConfigurationInterface);
-        this.Invoke(callbackMethod, new object[]{conf});
+        this.Invoke(new UpdateConfigurationInterfaceCallback(UpdateConfigurationInterface), new object[]{conf});
       }
       else
       {

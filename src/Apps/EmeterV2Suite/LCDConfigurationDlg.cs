@@ -200,8 +200,7 @@ namespace Hyperion.Apps.EmeterV2Suite
     {
       if (cboLCD_Pos_1.InvokeRequired)
       {
-        UpdateLCDConfigurationInterfaceCallback callbackMethod = new UpdateLCDConfigurationInterfaceCallback(UpdateConfigurationInterface);
-        this.Invoke(callbackMethod, new object[]{conf});
+        this.Invoke(new UpdateLCDConfigurationInterfaceCallback(UpdateConfigurationInterface), new object[]{conf});
       }
       else
       {
