@@ -247,12 +247,10 @@ namespace Hyperion.Apps.EmeterV2Suite
       // Detaching first means each ReadConfig handles exactly one reply, and a later ReadConfig
       // does not stack a second handler.
       m_rdu.LCDReceived -=new LCDReceivedEventHandler(m_rdu_LCDReceived);
-      LCDConfiguration conf = null;
       // With no data, the combos and the stored configuration are left as they were.
       if (e.LCDData != null)
       {
-        conf = new LCDConfiguration(e.LCDData);
-        m_rduLCDConfiguration = conf;
+        m_rduLCDConfiguration = new LCDConfiguration(e.LCDData);
         UpdateConfigurationInterface(m_rduLCDConfiguration);
       }
     }
