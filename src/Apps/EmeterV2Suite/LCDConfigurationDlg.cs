@@ -313,23 +313,23 @@ namespace Hyperion.Apps.EmeterV2Suite
       if ((m_rdu != null) && m_rdu.Open())
       {
         // Only the first eight bytes carry positions; the ninth stays zero.
-        byte[] b = new byte[9];
+        byte[] lcdData = new byte[9];
         // If nothing was read from the device, a configuration is built here so the write can
         // still go ahead.
         if (m_rduLCDConfiguration == null)
         {
-          m_rduLCDConfiguration = new LCDConfiguration(b);
+          m_rduLCDConfiguration = new LCDConfiguration(lcdData);
         }
         // Indices 0 to 22 fit in a byte without loss.
-        b[0] = (byte) cboLCD_Pos_1.SelectedIndex;
-        b[1] = (byte) cboLCD_Pos_2.SelectedIndex;
-        b[2] = (byte) cboLCD_Pos_3.SelectedIndex;
-        b[3] = (byte) cboLCD_Pos_4.SelectedIndex;
-        b[4] = (byte) cboLCD_Pos_5.SelectedIndex;
-        b[5] = (byte) cboLCD_Pos_6.SelectedIndex;
-        b[6] = (byte) cboLCD_Pos_7.SelectedIndex;
-        b[7] = (byte) cboLCD_Pos_8.SelectedIndex;
-        m_rduLCDConfiguration.SetLCDConfiguration(b);
+        lcdData[0] = (byte) cboLCD_Pos_1.SelectedIndex;
+        lcdData[1] = (byte) cboLCD_Pos_2.SelectedIndex;
+        lcdData[2] = (byte) cboLCD_Pos_3.SelectedIndex;
+        lcdData[3] = (byte) cboLCD_Pos_4.SelectedIndex;
+        lcdData[4] = (byte) cboLCD_Pos_5.SelectedIndex;
+        lcdData[5] = (byte) cboLCD_Pos_6.SelectedIndex;
+        lcdData[6] = (byte) cboLCD_Pos_7.SelectedIndex;
+        lcdData[7] = (byte) cboLCD_Pos_8.SelectedIndex;
+        m_rduLCDConfiguration.SetLCDConfiguration(lcdData);
         m_rdu.LCDConfiguration = m_rduLCDConfiguration.GetLCDConfiguration();
         // The write runs on its own thread, and the dialog closes without waiting for it.
         System.Threading.Thread t = new System.Threading.Thread(new System.Threading.ThreadStart(m_rdu.WriteLCD));
