@@ -45,7 +45,7 @@ namespace Hyperion.Apps.EmeterV2Suite
             this.cboTime.Name = "cboTime";
             this.cboTime.Size = new System.Drawing.Size(121, 21);
             this.cboTime.TabIndex = 0;
-            this.cboTime.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+            this.cboTime.SelectedIndexChanged += new System.EventHandler(this.cboTime_SelectedIndexChanged);
             // 
             // btnTimeShift
             // 

@@ -29,7 +29,7 @@ namespace Hyperion.Apps.EmeterV2Suite
             cboTime.SelectedIndex = 7;
         }
 
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void cboTime_SelectedIndexChanged(object sender, EventArgs e)
         {
 
         }
