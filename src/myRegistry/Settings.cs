@@ -40,19 +40,19 @@ namespace Hyperion.myRegistry
     public GraphConfiguration ReadGraphConf()
     {
       Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser;
-      Microsoft.Win32.RegistryKey subKey, subKey1, subKey2;
+      Microsoft.Win32.RegistryKey subKey, yAxisKey, xAxisKey;
       GraphConfiguration newConf = new GraphConfiguration();
 
       key = key.OpenSubKey(@"Software\Hyperion\Suite\Graphing");
 
       newConf.ShowMinMaxAvg.Value = key.GetValue("ShowMinMaxAvg").ToString();
 
-      subKey2 = key.OpenSubKey("XAxis");
+      xAxisKey = key.OpenSubKey("XAxis");
       // Each subkey name becomes the axis Name.
-      foreach (string name in subKey2.GetSubKeyNames())
+      foreach (string name in xAxisKey.GetSubKeyNames())
       {
         GraphAxisConf newGraphAxisConf = new GraphAxisConf();
-        subKey = subKey2.OpenSubKey(name);
+        subKey = xAxisKey.OpenSubKey(name);
         newGraphAxisConf.Name = name;
         // Enum.Parse accepts either the member name or its number as text.
         newGraphAxisConf.ValueGroup = (ValueGroup)System.Enum.Parse(typeof(ValueGroup), subKey.GetValue("ValueGroup").ToString());
@@ -70,16 +70,16 @@ namespace Hyperion.myRegistry
         newConf.XAxes.Add(newGraphAxisConf);
         subKey.Close();
       }
-      subKey2.Close();
+      xAxisKey.Close();
 
-      subKey1 = key.OpenSubKey("YAxis");
+      yAxisKey = key.OpenSubKey("YAxis");
       // Sorted by name (yAxis0 to yAxis7): the registry may list subkeys in any order.
-      string[] names = subKey1.GetSubKeyNames();
+      string[] names = yAxisKey.GetSubKeyNames();
       System.Array.Sort(names);
       foreach (string name in names)
       {
         GraphAxisConf newGraphAxisConf = new GraphAxisConf();
-        subKey = subKey1.OpenSubKey(name);
+        subKey = yAxisKey.OpenSubKey(name);
         newGraphAxisConf.Name = name;
         newGraphAxisConf.ValueGroup = (ValueGroup)System.Enum.Parse(typeof(ValueGroup), subKey.GetValue("ValueGroup").ToString());
         newGraphAxisConf.ScaleMax = double.Parse(subKey.GetValue("ScaleMax").ToString());
@@ -90,7 +90,7 @@ namespace Hyperion.myRegistry
         newConf.YAxes.Add(newGraphAxisConf);
         subKey.Close();
       }
-      subKey1.Close();
+      yAxisKey.Close();
 
       key.Close();
 
@@ -116,13 +116,13 @@ namespace Hyperion.myRegistry
       key.SetValue("ShowMinMaxAvg", conf.ShowMinMaxAvg.Value);
 
       //Xaxes
-      Microsoft.Win32.RegistryKey subKey, subKey1;
-      Microsoft.Win32.RegistryKey subKey2 = key.CreateSubKey("XAxis");
+      Microsoft.Win32.RegistryKey subKey, yAxisKey;
+      Microsoft.Win32.RegistryKey xAxisKey = key.CreateSubKey("XAxis");
       foreach(GraphAxisConf config in conf.XAxes)
       {
         // The axis Name is the subkey name, so two axes with the same name share one subkey and
         // the later one's values win.
-        subKey = subKey2.CreateSubKey(config.Name);
+        subKey = xAxisKey.CreateSubKey(config.Name);
         subKey.SetValue("ValueGroup", config.ValueGroup);
         subKey.SetValue("ScaleMax", config.ScaleMax);
         subKey.SetValue("ScaleMin", config.ScaleMin);
@@ -131,13 +131,13 @@ namespace Hyperion.myRegistry
         subKey.SetValue("AutoScale", config.AutoScale);
         subKey.Close();
       }
-      subKey2.Close();
+      xAxisKey.Close();
 
       //YAxes
-      subKey1 = key.CreateSubKey("YAxis");
+      yAxisKey = key.CreateSubKey("YAxis");
       foreach(GraphAxisConf config in conf.YAxes)
       {
-        subKey = subKey1.CreateSubKey(config.Name);
+        subKey = yAxisKey.CreateSubKey(config.Name);
         subKey.SetValue("ValueGroup", config.ValueGroup);
         subKey.SetValue("ScaleMax", config.ScaleMax);
         subKey.SetValue("ScaleMin", config.ScaleMin);
@@ -146,7 +146,7 @@ namespace Hyperion.myRegistry
         subKey.SetValue("AutoScale", config.AutoScale);
         subKey.Close();
       }
-      subKey1.Close();
+      yAxisKey.Close();
 
       key.Close();
     }
