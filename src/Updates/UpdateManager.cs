@@ -47,7 +47,7 @@ namespace Hyperion.Updates
             m_checker = new Thread(new ThreadStart(CheckForLatestVersion));
             m_checker.Start();
         }
-        #region C3CheckForLatestVersion()
+        #region CheckForLatestVersion()
         private void CheckForLatestVersion()
         {
             try
