@@ -124,8 +124,7 @@ namespace Hyperion.Model
             bf.Binder = new ModelItemBinder();
             memStream.Write(arrBytes, 0, arrBytes.Length);
             memStream.Seek(0, SeekOrigin.Begin);
-            var obj = bf.Deserialize(memStream);
-            return obj;
+            return bf.Deserialize(memStream);
         }
 
         // Only model items may be read back from model files.

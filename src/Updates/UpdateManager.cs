@@ -97,8 +97,7 @@ namespace Hyperion.Updates
             using (myWebResponse)
             {
                 StreamReader sReader = new StreamReader(myWebResponse.GetResponseStream());
-                string sTemp = sReader.ReadToEnd();
-                sr = new StringReader(sTemp);
+                sr = new StringReader(sReader.ReadToEnd());
             }
             XmlTextReader xmlReader = new XmlTextReader(sr);
             xmlReader.XmlResolver = null;
