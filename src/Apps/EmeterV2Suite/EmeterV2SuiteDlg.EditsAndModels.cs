@@ -29,11 +29,11 @@ namespace Hyperion.Apps.EmeterV2Suite
                 if (this.m_loggingSessions[index].ID == (int)this.tscbSessions.ComboBox.SelectedValue)
                 {
                     // Get MinPoint
-                    int minPoint = GetMinPointMyMinX(minX);
+                    int minPoint = GetMinPointByMinX(minX);
                     // Samples from minPoint up to maxPoint - 1 are summed, so the range is
                     // half-open and the divisor below is maxPoint - minPoint. For example,
                     // minPoint 10 and maxPoint 20 sum ten samples and divide by 10.
-                    int maxPoint = GetMaxPointMyMaxX(maxX);
+                    int maxPoint = GetMaxPointByMaxX(maxX);
 
                     // Get Column Value
                     for (int i = minPoint; i <= maxPoint - 1; i++)

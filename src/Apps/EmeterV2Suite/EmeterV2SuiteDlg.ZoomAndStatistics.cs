@@ -110,8 +110,8 @@ namespace Hyperion.Apps.EmeterV2Suite
 					{
 						// The first point at or right of the window's start and one past the last
 						// point at or left of its end, taken from the first curve in the pane.
-						Int32 mMinPoint = GetMinPointMyMinX( zgcMainGraph.GraphPane.XAxis.Scale.Min);
-						Int32 mMaxPoint = GetMaxPointMyMaxX( zgcMainGraph.GraphPane.XAxis.Scale.Max);
+						Int32 mMinPoint = GetMinPointByMinX( zgcMainGraph.GraphPane.XAxis.Scale.Min);
+						Int32 mMaxPoint = GetMaxPointByMaxX( zgcMainGraph.GraphPane.XAxis.Scale.Max);
 						// Charge used in the window is the max minus the min of ChargeOut.
 						// Convert.ToInt32 parses those strings, so it throws if they were
 						// formatted with decimals.
@@ -592,7 +592,7 @@ namespace Hyperion.Apps.EmeterV2Suite
 			}
 		}
 
-		private Int32 GetMinPointMyMinX(double minX)
+		private Int32 GetMinPointByMinX(double minX)
 		{
 			// Returns the first point whose X is at or past minX, falling back to 0. The last
 			// point is never checked.
@@ -605,7 +605,7 @@ namespace Hyperion.Apps.EmeterV2Suite
 			}
 			return 0;
 		}
-		private Int32 GetMaxPointMyMaxX(double maxX)
+		private Int32 GetMaxPointByMaxX(double maxX)
 		{
 			for (int p = zgcMainGraph.GraphPane.CurveList[0].Points.Count - 1; p >= 0; p--)
 			{
@@ -673,8 +673,8 @@ namespace Hyperion.Apps.EmeterV2Suite
 			{
 				if (m_loggingSessions[loggingCounter].ID == (Int32)tscbSessions.ComboBox.SelectedValue)
 				{
-					int mMinPoint = GetMinPointMyMinX( minX);
-					int mMaxPoint = GetMaxPointMyMaxX( maxX);
+					int mMinPoint = GetMinPointByMinX( minX);
+					int mMaxPoint = GetMaxPointByMaxX( maxX);
 					// Step through all the samples in this session
 					for (Int32 loader = mMinPoint; loader <= mMaxPoint-1; loader++)
 					{
@@ -756,8 +756,8 @@ namespace Hyperion.Apps.EmeterV2Suite
 				if (m_loggingSessions[loggingCounter].ID == (Int32)tscbSessions.ComboBox.SelectedValue)
 				{
 
-					int mMinPoint = GetMinPointMyMinX( minX);
-					int mMaxPoint = GetMaxPointMyMaxX( maxX);
+					int mMinPoint = GetMinPointByMinX( minX);
+					int mMaxPoint = GetMaxPointByMaxX( maxX);
 					// Step through all the samples in this session
 					for (Int32 loader = mMinPoint; loader <= mMaxPoint-1; loader++)
 					{
