@@ -140,7 +140,7 @@ namespace Hyperion.IO.Serial.RDU
 			// counts survive a round trip.
 			m_magnets = configurationData[7] * 2;
 			// Tenths, e.g. 45 gives 4.5. One byte limits the ratio to 0–25.5.
-			m_gearRatio = (float)((float)configurationData[8] / 10);
+			m_gearRatio = (float)configurationData[8] / 10;
 			if (CONFIGURATION_PACKAGE_LENGTH == 11)
 			{
 				m_loggingMode = configurationData[9];
@@ -168,7 +168,7 @@ namespace Hyperion.IO.Serial.RDU
 			ret[4] = val2[1];
 			ret[5] = val2[0];
 			ret[6] = (byte)m_sampleRate;
-			ret[7] = (byte)((int)m_magnets / 2);
+			ret[7] = (byte)(m_magnets / 2);
 			// Example: 2.3 is sent as 23.
 			ret[8] = ((byte)Math.Round(m_gearRatio * 10.0, 0));
 			if (CONFIGURATION_PACKAGE_LENGTH == 11)

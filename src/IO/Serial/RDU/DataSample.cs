@@ -682,7 +682,7 @@ namespace Hyperion.IO.Serial.RDU
 		{
 			// MemberwiseClone copies the _prop reference as it stands, along with the field
 			// values.
-			return (this.MemberwiseClone() as DataSample);
+			return this.MemberwiseClone();
 		}
 
 		#endregion
