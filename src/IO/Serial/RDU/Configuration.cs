@@ -157,14 +157,12 @@ namespace Hyperion.IO.Serial.RDU
 			byte[] ret = new byte[CONFIGURATION_PACKAGE_LENGTH];
 			ret[0] = (byte)m_startMode;
 			ret[1] = (byte)m_triggerCurrent;
-			byte[] val = new byte[2];
 			// BitConverter gives the low byte first on little-endian hosts, so val[1] is the high
 			// byte. The ushort cast wraps values above 65535, e.g. 70000 becomes 4464.
-			val = BitConverter.GetBytes((ushort)m_startDelay);
+			byte[] val = BitConverter.GetBytes((ushort)m_startDelay);
 			ret[2] = val[1];
 			ret[3] = val[0];
-			byte[] val2 = new byte[2];
-			val2 = BitConverter.GetBytes((ushort)m_recordTime);
+			byte[] val2 = BitConverter.GetBytes((ushort)m_recordTime);
 			ret[4] = val2[1];
 			ret[5] = val2[0];
 			ret[6] = (byte)m_sampleRate;

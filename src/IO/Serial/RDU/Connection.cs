@@ -740,7 +740,7 @@ namespace Hyperion.IO.Serial.RDU
             // reported every 10 packages, for example 510 / 1024 * 100 gives 50 percent.
             if (m_packageOffset < 1024)
             {
-				byte[] data = new byte[512];
+				byte[] data;
 				try
 				{
 					// Each step reads the next 40 bytes of the file and writes them. Near the end
