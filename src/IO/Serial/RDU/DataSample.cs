@@ -434,8 +434,7 @@ namespace Hyperion.IO.Serial.RDU
  							// amps*1000/3600/5. For example, 18 A gives 1 mAh. decimal.ToInt32
  							// truncates, so under 18 A this rounds to 0. The value is per row and
  							// not cumulative.
- 							decimal ChgOut = (decimal)(m_current * 1000 / 60 / 60 / 5); 
- 							m_chargeOut = decimal.ToInt32(ChgOut);
+ 							m_chargeOut = decimal.ToInt32((decimal)(m_current * 1000 / 60 / 60 / 5));
  						}
  						catch (Exception)
  						{
@@ -455,8 +454,7 @@ namespace Hyperion.IO.Serial.RDU
  							m_temp1 = float.Parse(elements[6]) / 10;
  							m_temp2 = float.Parse(elements[7]) / 10;
  							m_rpm = Int32.Parse(elements[8]);
- 							decimal ChgOut = (decimal)(m_current * 1000 / 60 / 60 / 5); 
- 							m_chargeOut = decimal.ToInt32(ChgOut);
+ 							m_chargeOut = decimal.ToInt32((decimal)(m_current * 1000 / 60 / 60 / 5));
  						}
  						catch (Exception)
  						{
