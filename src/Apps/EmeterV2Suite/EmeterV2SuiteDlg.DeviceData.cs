@@ -24,9 +24,10 @@ namespace Hyperion.Apps.EmeterV2Suite
             {
                 // this is worker thread
                 EmeterV2SuiteDlg.UpdateLiveInterfaceCallback d = new EmeterV2SuiteDlg.UpdateLiveInterfaceCallback(UpdateLiveInterface);
-                // Invoke blocks the worker until the UI thread has finished this update, so
-                // samples are shown in arrival order.
-                this.Invoke(d, new object[] { data });
+                // BeginInvoke queues the update without waiting for it, so the worker never holds
+                // the port's lock while the UI thread waits for that lock in Close; the queued
+                // updates still run in arrival order.
+                this.BeginInvoke(d, new object[] { data });
                 return;
             }
             // update live interface

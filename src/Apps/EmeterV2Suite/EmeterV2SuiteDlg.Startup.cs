@@ -412,7 +412,7 @@ namespace Hyperion.Apps.EmeterV2Suite {
         private void UpdateConnectionStatusInterface(bool connected, string comment) {
             // ensure that you are on the correct thread
             if (MainStatus.InvokeRequired) {
-                this.Invoke(new UpdateConnectionStatusCallback(UpdateConnectionStatusInterface), connected, comment);
+                this.BeginInvoke(new UpdateConnectionStatusCallback(UpdateConnectionStatusInterface), connected, comment);
             } else {
                 tsslConnectionStatus.Text = comment;
                 if (connected) {
