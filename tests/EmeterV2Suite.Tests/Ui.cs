@@ -177,6 +177,10 @@ namespace Hyperion.Tests
             EmeterV2SuiteDlg dlg = new EmeterV2SuiteDlg();
             dlg.Show();
             Application.DoEvents();
+            // Showing it resized the live view, whose labels each got a new font; the old ones are
+            // finalized now too, not by a collection the live readings start on another thread.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             return dlg;
         }
 
